@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members and does nothing when attached.
+/// </summary>
+public class ROTATECHARACTER : MonoBehaviour
+{
+    
+}
