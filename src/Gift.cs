@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using Stores;
-using Managers;
 /// <summary>
 /// Shows the gift popup when the gift object is tapped. The popup closes through NoPress (decline)
 /// or ShowVideo1 (watch the reward video).

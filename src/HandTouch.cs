@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Managers;
 
 /// <summary>
 /// Reacts to a tap on the character's hand. It only works while the character is awake, outside the

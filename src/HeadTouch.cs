@@ -1,5 +1,4 @@
 using UnityEngine;
-using Managers;
 
 /// <summary>
 /// Counts taps on the head. The first tap plays HeadTouch, the second plays Head Touch2, and the

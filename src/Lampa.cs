@@ -1,5 +1,4 @@
 using UnityEngine;
-using Managers;
 
 public class Lampa : MonoBehaviour {
     public LightToggle light;

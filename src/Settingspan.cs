@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Analytics;
 
 /// <summary>
 /// Settings popup: store links and one-time 50-coin rewards for the social pages, persisted as 0/1

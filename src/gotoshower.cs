@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ProgressBar;
 
 public class gotoshower : MonoBehaviour {
 	public void OnMouseDown(){

@@ -2,8 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Managers
-{
     /// <summary>
     /// Holds the coin balance, saved under the "coins" key. New players start with 50.
     /// </summary>
@@ -63,4 +61,3 @@ namespace Managers
             yield return new WaitForSeconds(Time);
         }  
     }
-}

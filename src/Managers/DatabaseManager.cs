@@ -5,8 +5,6 @@ using LitJson;
 using System;
 
 
-namespace Managers
-{
     /// <summary>
     /// Reads Items.json from StreamingAssets and builds item, food and level catalogues keyed by
     /// room/category names.
@@ -357,4 +355,3 @@ namespace Managers
             return CresultList;
         }
     }
-}
