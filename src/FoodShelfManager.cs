@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Stores;
 
 public class FoodShelfManager : MonoBehaviour, IGameManager
 {
@@ -198,17 +199,15 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
       foodShelf1[_shelf1Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
 
     }
-    // The shelf 2 and 3 loops stop one short of the array length and index with the shelf 1
-    // counter, so they hide a slot chosen by shelf 1's count, not their own.
     while (_shelf2Cnt < foodShelf2.Length - 1)
     {
       _shelf2Cnt++;
-      foodShelf2[_shelf1Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
+      foodShelf2[_shelf2Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
     }
     while (_shelf3Cnt < foodShelf3.Length - 1)
     {
       _shelf3Cnt++;
-      foodShelf3[_shelf1Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
+      foodShelf3[_shelf3Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
     }
 
     int count = 0;

@@ -28,8 +28,6 @@ public class Gift : MonoBehaviour
         // canvas is showing.
         if (!Managers.Room.QuitPanel.activeInHierarchy && !Managers.Room.MiniGamePanel.activeInHierarchy && !Managers.Arrangement.isActiveArrangment && !Managers.Level.levelUpCanvas.activeInHierarchy)
         {
-            // Snow is emitted for three seconds. Line 38 turns emission off in the same frame, but
-            // the coroutine turns it back on when it first runs.
             StartCoroutine("Sneg");
             Gift1.SetActive(true);
             Managers.Player.anim.Play("Settings");
@@ -40,7 +38,6 @@ public class Gift : MonoBehaviour
             // Disabling the collider stops a second tap while the popup is open. Both close paths
             // enable it again.
             giftcol.enabled = false;
-            snow.enableEmission = false;
 
         }
         // These two lines run even when the guard above fails, so the character is parked at the

@@ -188,10 +188,8 @@ public class RoomManager : MonoBehaviour,IGameManager
 
                 rateMenu.SetActive(true);
                 NextItem_func();
-                // This reset is overwritten by the SetInt below, which stores the incremented
-                // count (3 or more). The prompt therefore opens again on every following start
-                // until Rate or DontRate sets its flag.
-                PlayerPrefs.SetInt("totalStarts", 0);
+                // This reset is stored by the SetInt below.
+                totalStarts = 0;
 
             }
 
@@ -403,9 +401,7 @@ public class RoomManager : MonoBehaviour,IGameManager
         Character.transform.position = CharacterWCPostion;
         Character.transform.localScale = CharacterWCScale;
         Character.transform.rotation = Quaternion.Euler(CharacterWCRotation);
-        // The warning light uses a strict < 20 here, while goToWC uses <= 20. At exactly 20 the
-        // two paths disagree.
-        if(Managers.Player.wc.value <20 && !Managers.Arrangement.isActiveArrangment)
+        if(Managers.Player.wc.value <=20 && !Managers.Arrangement.isActiveArrangment)
         svetlokada.SetActive(true);
     }
     public void Kapljicee()

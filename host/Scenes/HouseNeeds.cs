@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The pet's needs: each need object with its slider (0..100) and percentage text (the
+        /// room's "...procenat" object), and the PlayerManager's links to the character.
+        /// </summary>
+        static partial void HouseNeeds(SceneKit k)
+        {
+            var player = k.Add<PlayerManager>(k.Obj("Managers"));
+            player.anim = k.Add<Animator>(k.Obj("Character"));
+            player.eatCollider = k.Obj("eatCollider");
+            var hud = k.Obj("HUD");
+            player.play = NeedsMake<PlayNeed>(k, hud, "play", 20);
+            player.eat = NeedsMake<EatNeed>(k, hud, "eat", 15);
+            player.wc = NeedsMake<WcNeed>(k, hud, "wc", 25);
+            player.sleep = NeedsMake<SleepNeed>(k, hud, "sleep", 30);
+            player.sleep.sliderbedroomsleep = NeedsSlider(k, k.Obj("BedRoom"), "sliderbedroomsleep");
+        }
+
+        static T NeedsMake<T>(SceneKit k, GameObject hud, string name, float decSpeed) where T : Need, new()
+        {
+            var need = k.Add<T>(k.Obj(name + "Need", hud));
+            need.DecSpeed = decSpeed;
+            need.slid = NeedsSlider(k, hud, name + "slider");
+            need.procenat = k.Add<Text>(k.Obj(name + "procenat", hud));
+            return need;
+        }
+
+        static Slider NeedsSlider(SceneKit k, GameObject parent, string name)
+        {
+            var slider = k.Add<Slider>(k.Obj(name, parent));
+            slider.maxValue = 100;
+            return slider;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+    public class EatNeed : Need
+    {
+        public void IncEatValue(int amount)
+        {
+            SetValue(value + amount);
+        }
+    }

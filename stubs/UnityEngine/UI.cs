@@ -1,0 +1,46 @@
+// Stand-in of the Unity engine: UnityEngine.UI (Text, Image, Button, InputField, Slider, Toggle, layout groups).
+using UnityEngine.Events;
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        public Color color { get; set; } = Color.white;
+    }
+    public class MaskableGraphic : Graphic { }
+    public class Text : MaskableGraphic
+    {
+        public string text { get; set; } = "";
+    }
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite { get; set; }
+        public float fillAmount { get; set; } = 1f;
+    }
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable { get; set; } = true;
+    }
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    }
+    public class InputField : Selectable
+    {
+        public string text { get; set; } = "";
+    }
+    public class Slider : Selectable
+    {
+        float min, max = 1f, val;
+        public float minValue { get { return min; } set { min = value; this.value = val; } }
+        public float maxValue { get { return max; } set { max = value; this.value = val; } }
+        public float value { get { return val; } set { val = Mathf.Clamp(value, min, max); } }
+    }
+    public class Toggle : Selectable
+    {
+        public bool isOn { get; set; } = true;
+    }
+    public class LayoutGroup : MonoBehaviour { }
+    public class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+}

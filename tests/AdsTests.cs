@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+// Issue 7: ads and their rewards (adsUnity over the ad network stand-in), the gift.
+public class AdsTests : IDisposable
+{
+    public void Dispose()
+    {
+        Advertisement.Ready = true;
+    }
+
+    static Game NewGame(bool videoReady = true)
+    {
+        Advertisement.Ready = videoReady;
+        return new Game(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
+    }
+
+    static bool On(Game g, string name)
+    {
+        return g.Find(name).activeInHierarchy;
+    }
+
+    [Fact]
+    public void GiftGivesItsCoinsAfterTheVideo()
+    {
+        Assert.False(On(NewGame(false), "Gift"));
+        var g = NewGame();
+        Assert.True(On(g, "Gift"));
+        var snow = g.Find("snow").GetComponent<ParticleSystem>();
+        g.Do("tap Gift\nwait 1");
+        Assert.True(On(g, "Giftpanel"));
+        Assert.True(snow.enableEmission);
+        g.Do("wait 2.1");
+        Assert.False(snow.enableEmission);
+        g.Do("press Gift NoPress");
+        Assert.False(On(g, "Giftpanel"));
+
+        int coins = Managers.Coin.value;
+        var shown = g.Do("tap Gift\npress Gift ShowVideo1");
+        Assert.Contains("ad shown: rewardedVideo", shown);
+        Assert.Equal(coins + 50, Managers.Coin.value);
+        Assert.False(On(g, "Giftpanel"));
+        Assert.True(On(g, "livingRoom"));
+
+        // The supermarket's gift panel (shown when the coins do not reach a price) returns there.
+        g.Do("press RoomManager goToSupermarket");
+        g.Find("GiftPanelsupermaket").SetActive(true);
+        g.Do("press Gift ShowVideo1");
+        Assert.Equal(coins + 100, Managers.Coin.value);
+        Assert.True(On(g, "Supermarket"));
+        Assert.False(On(g, "GiftPanelsupermaket"));
+    }
+
+    [Fact]
+    public void SleepVideoFillsSleepAndThanks()
+    {
+        var g = NewGame();
+        var shown = g.Do("press ArrangementManager ShowVideospeed\nshow");
+        var sleep = Managers.Player.sleep;
+        Assert.Equal(100f, sleep.value);
+        Assert.Equal(100f, sleep.slid.value);
+        Assert.Equal(100f, sleep.sliderbedroomsleep.value);
+        Assert.Contains("text sleepprocenat: 100%", shown);
+        g.Do("wait 2.3");
+        Assert.False(On(g, "ThanksForWatching"));
+        g.Do("wait 0.3");
+        Assert.True(On(g, "ThanksForWatching"));
+        g.Do("press ArrangementManager ClickCollect");
+        Assert.False(On(g, "ThanksForWatching"));
+    }
+
+    [Fact]
+    public void SettingsVideoGivesTheGift()
+    {
+        var g = NewGame();
+        int coins = Managers.Coin.value;
+        g.Do("press RoomManager goToKitchen\npress Settingspan OpenSet\npress Settingspan WatchVideo1");
+        Assert.Equal(coins + 50, Managers.Coin.value);
+        Assert.False(On(g, "SettingsPanel"));
+        Assert.True(On(g, "livingRoom"));
+    }
+
+    [Fact]
+    public void SettingsVideoWithoutAVideoSaysNoInternet()
+    {
+        var g = NewGame(false);
+        int coins = Managers.Coin.value;
+        var shown = g.Do("press Settingspan OpenSet\npress Settingspan WatchVideo1");
+        Assert.DoesNotContain("ad shown", shown);
+        Assert.Equal(coins, Managers.Coin.value);
+        Assert.True(On(g, "noint"));
+        g.Do("press Settingspan Closenemanet");
+        Assert.False(On(g, "noint"));
+    }
+
+    [Fact]
+    public void BannersAndInterstitialsWhereTheCallsSay()
+    {
+        var g = NewGame();
+        Assert.True(Advertisement.Banner.isShowing);
+        g.Do("press RoomManager goToSupermarket");
+        Assert.False(Advertisement.Banner.isShowing);
+        Assert.Contains("ad shown: video", g.Do("press RoomManager goToLivingRoom"));
+        Assert.True(Advertisement.Banner.isShowing);
+        g.Do("press Settingspan OpenSet");
+        Assert.False(Advertisement.Banner.isShowing);
+        g.Do("press Settingspan QuitSettings\npress RoomManager goToLivingRoom\npress MiniGames OpenMiniButton");
+        Assert.False(Advertisement.Banner.isShowing);
+        Assert.Contains("ad shown: video", g.Do("press MiniGames Close"));
+    }
+}
