@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -39,32 +40,33 @@ public class AdsTests : IDisposable
         g.Do("press Gift NoPress");
         Assert.False(On(g, "Giftpanel"));
 
+        // In the supermarket the gift panel shows once the coins do not reach a price; its video
+        // gives the coins there.
+        g.Do("press RoomManager goToSupermarket" + string.Concat(Enumerable.Repeat("\ntap foodShelf1_2", 4)));
+        Assert.True(On(g, "GiftPanelsupermaket"));
         int coins = Managers.Coin.value;
-        var shown = g.Do("tap Gift\npress Gift ShowVideo1");
-        Assert.Contains("ad shown: rewardedVideo", shown);
-        Assert.Equal(coins + 50, Managers.Coin.value);
-        Assert.False(On(g, "Giftpanel"));
-        Assert.True(On(g, "livingRoom"));
-
-        // The supermarket's gift panel (shown when the coins do not reach a price) returns there.
-        g.Do("press RoomManager goToSupermarket");
-        g.Find("GiftPanelsupermaket").SetActive(true);
         g.Do("press Gift ShowVideo1");
-        Assert.Equal(coins + 100, Managers.Coin.value);
+        Assert.Equal(coins + 50, Managers.Coin.value);
         Assert.True(On(g, "Supermarket"));
         Assert.False(On(g, "GiftPanelsupermaket"));
+
+        var shown = g.Do("press RoomManager goToLivingRoom\ntap Gift\npress Gift ShowVideo1");
+        Assert.Contains("ad shown: rewardedVideo", shown);
+        Assert.Equal(coins + 100, Managers.Coin.value);
+        Assert.False(On(g, "Giftpanel"));
+        Assert.True(On(g, "livingRoom"));
     }
 
     [Fact]
     public void SleepVideoFillsSleepAndThanks()
     {
         var g = NewGame();
-        var shown = g.Do("press ArrangementManager ShowVideospeed\nshow");
+        g.Do("press ArrangementManager ShowVideospeed");
         var sleep = Managers.Player.sleep;
         Assert.Equal(100f, sleep.value);
         Assert.Equal(100f, sleep.slid.value);
         Assert.Equal(100f, sleep.sliderbedroomsleep.value);
-        Assert.Contains("text sleepprocenat: 100%", shown);
+        Assert.Equal("100%", sleep.procenat.text);
         g.Do("wait 2.3");
         Assert.False(On(g, "ThanksForWatching"));
         g.Do("wait 0.3");

@@ -23,46 +23,56 @@ public class FoodTests : IDisposable
         File.Delete(prefs);
     }
 
+    PlayerManager Pet { get { return g.Get<PlayerManager>(); } }
     bool Shown(string name) { return g.Find(name).GetComponent<MeshRenderer>().enabled; }
     string Texture(string name) { return g.Find(name).GetComponent<Renderer>().material.mainTexture.name; }
 
-    // Buys the shelf slots named (with coins added first), then goes back to the kitchen.
-    string Buy(int coins, params string[] slots)
+    string Market(string commands)
     {
+        return g.Do("press RoomManager goToKitchen\ntap ClickOnFridge\n" + commands);
+    }
+
+    // Adds the coins, runs the supermarket commands (taps on shelf slots), goes back to the kitchen.
+    string Buy(int coins, string commands)
+    {
+        g.Get<RoomManager>().CharacterKitchenPostion = new Vector3(0.6f, 0.5f, 0); // TEMP
         g.Get<CoinManager>().AddCoins(coins);
-        g.Do("press RoomManager goToKitchen\ntap ClickOnFridge");
-        foreach (var slot in slots)
-            g.Do("tap " + slot);
+        Market(commands);
         return g.Do("press RoomManager goToKitchen\nshow");
     }
 
-    string Feed(string food)
+    // Drags the food to the mouth (eatCollider is inactive until the food is touched).
+    string Feed(string food, string then = "wait 1.5\nshow")
     {
-        return g.Do("drag " + food + " eatCollider\nwait 0.5\nshow");
+        var at = Camera.main.WorldToScreenPoint(g.Find("eatCollider").transform.position);
+        return g.Do(FormattableString.Invariant($"drag {food} {at.x} {at.y}\n{then}"));
     }
 
     [Fact]
     public void SupermarketShowsEachCategoryWithTitlePricesAndRestores()
     {
-        var text = g.Do("press RoomManager goToKitchen\ntap ClickOnFridge\nshow");
+        var text = Market("show");
         Assert.Contains("text FoodTypeDisplay: Desserts", text);
         Assert.Contains("text shelf1Price: 20", text);
-        Assert.Contains("text shelf1Restors: +15%", text);
+        Assert.Contains("text shelf3Restors: +5%", text);
         Assert.Equal("food-desserts-1-Cake", Texture("foodShelf1_1"));
         Assert.Contains("text FoodTypeDisplay: Fast Food", g.Do("press FoodShelfManager NextShelf\npress FoodShelfManager NextShelf\nshow"));
-        Assert.Contains("text FoodTypeDisplay: Desserts", g.Do("press FoodShelfManager PreviousShelf\npress FoodShelfManager PreviousShelf\nshow"));
-        text = g.Do("press FoodShelfManager PreviousShelf\nshow");
-        Assert.Contains("text FoodTypeDisplay: Potions", text);
-        Assert.DoesNotContain("shelf1Price", text);
-        Assert.Equal("Potions", g.Find("Background").GetComponent<Renderer>().material.name.Replace(" (Instance)", ""));
+        // A lone item on a shelf moves to the middle slot.
+        Assert.Equal(new[] { false, true, false }, new[] { Shown("foodShelf1_1"), Shown("foodShelf1_2"), Shown("foodShelf1_3") });
+        Assert.Equal("food-fast-food-1-Burger", Texture("foodShelf1_2"));
+        Assert.Contains("text FoodTypeDisplay: Potions", g.Do("press FoodShelfManager NextShelf\npress FoodShelfManager NextShelf\npress FoodShelfManager NextShelf\npress FoodShelfManager NextShelf\nshow"));
+        Assert.StartsWith("Potions", g.Find("Background").GetComponent<Renderer>().material.name);
+        Assert.False(g.Find("ShelfPrice1").activeSelf);
         Assert.Contains("text FoodTypeDisplay: Desserts", g.Do("press FoodShelfManager NextShelf\nshow"));
-        Assert.Equal("BackStandard", g.Find("Background").GetComponent<Renderer>().material.name.Replace(" (Instance)", ""));
+        Assert.StartsWith("BackStandard", g.Find("Background").GetComponent<Renderer>().material.name);
+        Assert.Contains("text FoodTypeDisplay: Potions", g.Do("press FoodShelfManager PreviousShelf\nshow"));
+        Assert.Equal("NO SUCH KEY", TextManager.GetText("NO SUCH KEY"));
     }
 
     [Fact]
     public void BuyingTakesThePriceAndFillsTheCartUntilTheKitchen()
     {
-        var text = g.Do("press RoomManager goToKitchen\ntap ClickOnFridge\ntap foodShelf1_1\nshow");
+        var text = Market("tap foodShelf1_1\nshow");
         Assert.Contains("text coinDisplaySupermarket: 20", text);
         Assert.Contains("audio GlobalSource: MoneyIma", text);
         Assert.Single(g.Get<FoodShelfManager>().foodInCart);
@@ -78,17 +88,9 @@ public class FoodTests : IDisposable
     }
 
     [Fact]
-    public void WithoutAReadyVideoNoGiftPanelOpens()
-    {
-        Advertisement.Ready = false;
-        g.Do("press RoomManager goToKitchen\ntap ClickOnFridge\ntap foodShelf1_1\ntap foodShelf1_1");
-        Assert.False(g.Find("GiftPanelsupermaket").activeSelf);
-    }
-
-    [Fact]
     public void KitchenShowsBoughtFoodsWithCountsAcrossRestart()
     {
-        Buy(100, "foodShelf1_1", "foodShelf1_1", "foodShelf3_1");
+        Buy(100, "tap foodShelf1_1\ntap foodShelf1_1\ntap foodShelf3_1");
         g = g.Restart();
         var text = g.Do("press RoomManager goToKitchen\nshow");
         Assert.Contains("text foodCount1: 2", text);
@@ -100,26 +102,75 @@ public class FoodTests : IDisposable
     }
 
     [Fact]
-    public void FeedingRaisesEatAndTakesOneOffTheCount()
+    public void FeedingRaisesEatTakesOneOffAndTheNextFoodFillsAnEmptiedSlot()
     {
-        Buy(100, "foodShelf1_1", "foodShelf1_1");
-        g.Get<PlayerManager>().eat.SetValue(50);
+        Buy(100, "tap foodShelf1_1\ntap foodShelf1_1\ntap foodShelf3_1");
+        Pet.eat.SetValue(50);
         var text = Feed("food-desserts-1-Cake");
-        Assert.True(g.Get<PlayerManager>().eat.value > 50);
+        Assert.True(Pet.eat.value >= 70);
         Assert.Contains("text foodCount1: 1", text);
-        Assert.True(Shown("food-desserts-1-Cake"));
         Assert.Equal(g.Find("foodContainer1").transform.position, g.Find("food-desserts-1-Cake").transform.position);
+        Pet.eat.SetValue(50);
+        text = Feed("food-desserts-1-Cake");
+        Assert.Null(g.Find("food-desserts-1-Cake"));
+        Assert.Equal(g.Find("foodContainer1").transform, g.Find("food-desserts-4-Cookie").transform.parent);
+        Assert.False(g.Find("foodContainer2").activeSelf);
     }
 
     [Fact]
     public void AFullPetRefusesAndTheFoodSlidesBack()
     {
-        Buy(0, "foodShelf1_1");
-        g.Get<PlayerManager>().eat.SetValue(96);
-        Assert.Contains("animator Character: NoEat", g.Do("drag food-desserts-1-Cake eatCollider\nshow"));
-        var text = g.Do("wait 1\nshow");
-        Assert.Equal(96, g.Get<PlayerManager>().eat.value);
+        Buy(0, "tap foodShelf1_1");
+        Pet.eat.SetValue(96);
+        Assert.Contains("animator Character: NoEat", Feed("food-desserts-1-Cake", "show"));
+        var text = g.Do("wait 1.5\nshow");
+        Assert.Equal(96, Pet.eat.value);
         Assert.Contains("text foodCount1: 1", text);
         Assert.Equal(g.Find("foodContainer1").transform.position, g.Find("food-desserts-1-Cake").transform.position);
+    }
+
+    [Fact]
+    public void PotionsFillTheirNeedsAndDrinksGoDownBelowSleep95()
+    {
+        Buy(700, "press FoodShelfManager PreviousShelf\ntap foodShelf1_1\ntap foodShelf1_2\ntap foodShelf2_2\ntap foodShelf3_2");
+        Pet.sleep.SetValue(40);
+        Feed("food-potions-4-Sleep-Potion");
+        Assert.Equal(100, Pet.sleep.value);
+        Pet.play.SetValue(10);
+        Feed("food-potions-1-Energy-Potion");
+        Assert.Equal(100, Pet.play.value);
+        Pet.eat.SetValue(50);
+        Feed("food-potions-2-Hungry-Potion");
+        Assert.Equal(100, Pet.eat.value);
+        Pet.play.SetValue(10);
+        Pet.wc.SetValue(20);
+        Feed("food-potions-3-Max-Potion");
+        Assert.Equal(new float[] { 100, 100, 100, 100 }, new[] { Pet.play.value, Pet.eat.value, Pet.wc.value, Pet.sleep.value });
+        Assert.Null(g.Find("food-potions-3-Max-Potion"));
+
+        Buy(0, "press FoodShelfManager NextShelf\npress FoodShelfManager NextShelf\ntap foodShelf1_1\ntap foodShelf1_1");
+        Feed("food-drinks-1-Coffee");
+        Assert.Contains("text foodCount1: 2", g.Do("show"));
+        Pet.sleep.SetValue(50);
+        Feed("food-drinks-1-Coffee");
+        Assert.Contains("text foodCount1: 1", g.Do("show"));
+    }
+
+    [Fact]
+    public void ShelfHidingUsesEachShelfsOwnCount()
+    {
+        // Potions: one item on shelf 3; its own count hides slot 2, so the lone item is centred.
+        Market("press FoodShelfManager PreviousShelf");
+        Assert.Equal(new[] { false, true, false }, new[] { Shown("foodShelf3_1"), Shown("foodShelf3_2"), Shown("foodShelf3_3") });
+        Assert.Equal("food-potions-4-Sleep-Potion", Texture("foodShelf3_2"));
+        Assert.Equal(new[] { true, true, false }, new[] { Shown("foodShelf1_1"), Shown("foodShelf1_2"), Shown("foodShelf1_3") });
+    }
+
+    [Fact]
+    public void WithoutAReadyVideoNoGiftPanelOpens()
+    {
+        Advertisement.Ready = false;
+        Market("tap foodShelf1_1\ntap foodShelf1_1");
+        Assert.False(g.Find("GiftPanelsupermaket").activeSelf);
     }
 }

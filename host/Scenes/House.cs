@@ -225,7 +225,8 @@ namespace Host
             Part(k, character, "soapCollider", new Vector3(0, 0.3f, 0), new Vector3(1.6f, 2.8f, 1));
             room.After = k.Add<ParticleSystem>(k.Obj("After", character));
 
-            var shadows = k.Obj("Shadows", character);
+            // The floor shadow under the right foot; RoomManager shows it in the living room.
+            var shadows = k.Obj("Shadows");
             var shadow = k.Obj("ShadowScript", shadows);
             shadow.transform.position = new Vector3(0, -3.1f, 0);
             k.Add<SpriteRenderer>(shadow);
@@ -256,7 +257,7 @@ namespace Host
             room.PresvlacenjePostion = new Vector3(0, -1.2f, 0);
             room.PresvlacenjeScale = new Vector3(1.1f, 1.1f, 1.1f);
             room.PresvlacenjeRotation = new Vector3(0, 175, 0);
-            room.PausePosition = new Vector3(0, -3.2f, 0);
+            room.PausePosition = new Vector3(0.8f, -3.2f, 0);
             room.showerpos = new Vector3(-1.5f, -1.4f, 0);
             room.showerrot = new Vector3(0, 210, 0);
             room.showerscale = new Vector3(0.9f, 0.9f, 0.9f);

@@ -10,7 +10,7 @@ namespace Host
         /// <summary>
         /// The supermarket (three shelves of three slots, labels, background), the kitchen's food
         /// slots with their counts and the food prefab. The fridge and the mouth (eatCollider with
-        /// EatFood) are House()'s.
+        /// EatFood) are House()'s; the mouth is made a trigger here.
         /// </summary>
         static partial void HouseFood(SceneKit k)
         {
@@ -51,6 +51,8 @@ namespace Host
                 slot.transform.position = new Vector3(-2.25f + 0.9f * i, -3.5f, 0);
                 inventory.foodContainers[i] = new FoodContainer { container = slot, count = k.Add<Text>(k.Obj("foodCount" + (i + 1), slot)) };
             }
+            // EatFood's OnTriggerStay needs the mouth to be a trigger.
+            k.Obj("eatCollider").GetComponent<BoxCollider>().isTrigger = true;
         }
 
         // One shelf row of three slots, each a buyable item: renderer, animator, BuyFood.

@@ -14,12 +14,16 @@ namespace Host
             var player = k.Add<PlayerManager>(k.Obj("Managers"));
             player.anim = k.Add<Animator>(k.Obj("Character"));
             player.eatCollider = k.Obj("eatCollider");
+            // KarakterZvuk: AutoFill gives the mixer asset named like the field.
             var hud = k.Obj("HUD");
             player.play = NeedsMake<PlayNeed>(k, hud, "play", 20);
             player.eat = NeedsMake<EatNeed>(k, hud, "eat", 15);
             player.wc = NeedsMake<WcNeed>(k, hud, "wc", 25);
             player.sleep = NeedsMake<SleepNeed>(k, hud, "sleep", 30);
             player.sleep.sliderbedroomsleep = NeedsSlider(k, k.Obj("BedRoom"), "sliderbedroomsleep");
+            // The sleep speed-up button and its panels (ArrangementManager), hidden until the code opens them.
+            foreach (var name in new[] { "Speedup", "Speeduppanel", "nomoneyy", "ThanksForWatching", "dugmevideo", "Beloafter" })
+                k.Obj(name, k.Obj("Canvas"), false);
         }
 
         static T NeedsMake<T>(SceneKit k, GameObject hud, string name, float decSpeed) where T : Need, new()

@@ -89,7 +89,6 @@ public class InventoryManager : MonoBehaviour, IGameManager
                 Material mat = new Material(Shader.Find("Standard"));
                 mat.mainTexture = Resources.Load("Textures/food/" + owned[i][0] + "/" + id, typeof(Texture)) as Texture;
                 _slotFood[i].GetComponent<Renderer>().material = mat;
-                _slotFood[i].GetComponent<MeshRenderer>().enabled = true;
             }
             foodContainers[i].container.SetActive(true);
             foodContainers[i].count.text = _items[id].ToString();

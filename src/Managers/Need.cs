@@ -13,11 +13,11 @@ using UnityEngine.UI;
         public Text procenat;
         public float DecSpeed;
 
-        public bool decValueRunning = false;
+        private bool _decValueRunning;
 
         public void Update()
         {
-            if (!decValueRunning)
+            if (!_decValueRunning)
             {
                 StartCoroutine(DecValue());
             }
@@ -25,10 +25,10 @@ using UnityEngine.UI;
 
         IEnumerator DecValue()
         {
-            decValueRunning = true;
+            _decValueRunning = true;
             yield return new WaitForSeconds(DecSpeed);
             SetValue(value + Step());
-            decValueRunning = false;
+            _decValueRunning = false;
         }
 
         /// <summary>

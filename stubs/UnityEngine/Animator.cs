@@ -20,14 +20,23 @@ namespace UnityEngine
         Dictionary<string, int> ints = new Dictionary<string, int>();
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         Dictionary<string, List<StateMachineBehaviour>> behaviours = new Dictionary<string, List<StateMachineBehaviour>>();
+        Dictionary<string, KeyValuePair<string, float>> transitions = new Dictionary<string, KeyValuePair<string, float>>();
+        Dictionary<int, float> enteredAt = new Dictionary<int, float>();
         public float speed { get; set; } = 1f;
-        // host-facing: the current state of a layer, set without entering it; behaviours attached to a state
+        // host-facing: the current state of a layer; behaviours attached to a state
         public string GetState(int layer = 0) { return states.TryGetValue(layer, out var s) ? s : ""; }
-        public void SetState(string state, int layer = 0) { states[layer] = state; }
         public void AddStateBehaviour(string state, StateMachineBehaviour b)
         {
             if (!behaviours.TryGetValue(state, out var l)) behaviours[state] = l = new List<StateMachineBehaviour>();
             l.Add(b);
+        }
+        // host-facing: the controller's exit-time transition, taken once a state has run exitTime seconds
+        public void AddTransition(string from, string to, float exitTime) { transitions[from] = new KeyValuePair<string, float>(to, exitTime); }
+        internal void Tick()
+        {
+            foreach (var layer in new List<int>(states.Keys))
+                if (transitions.TryGetValue(states[layer], out var t) && Time.time - (enteredAt.TryGetValue(layer, out var e) ? e : 0f) >= t.Value - 1e-4f)
+                    Enter(t.Key, layer);
         }
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
@@ -42,6 +51,7 @@ namespace UnityEngine
         void Enter(string stateName, int layer)
         {
             states[layer] = stateName;
+            enteredAt[layer] = Time.time;
             if (behaviours.TryGetValue(stateName, out var l))
                 foreach (var b in l.ToArray()) b.OnStateEnter(this, new AnimatorStateInfo(stateName), layer);
         }

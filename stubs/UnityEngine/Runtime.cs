@@ -71,6 +71,8 @@ namespace UnityEngine
             foreach (var co in coroutines.ToArray())
                 if (Ready(co)) Advance(co);
             coroutines.RemoveAll(c => c.done);
+            foreach (var c in components.ToArray())
+                if (c is Animator a && a.isActiveAndEnabled) a.Tick();
             Each("LateUpdate");
             for (int i = 0; i < destroys.Count; i++)
                 if (time >= destroys[i].Value - 1e-6)
