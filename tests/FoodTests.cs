@@ -35,7 +35,6 @@ public class FoodTests : IDisposable
     // Adds the coins, runs the supermarket commands (taps on shelf slots), goes back to the kitchen.
     string Buy(int coins, string commands)
     {
-        g.Get<RoomManager>().CharacterKitchenPostion = new Vector3(0.6f, 0.5f, 0); // TEMP
         g.Get<CoinManager>().AddCoins(coins);
         Market(commands);
         return g.Do("press RoomManager goToKitchen\nshow");

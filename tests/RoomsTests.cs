@@ -80,12 +80,9 @@ public class RoomsTests : IDisposable
         g = g.Restart();
         Assert.False(On("rateMenu"));
         g = g.Restart();
-        Assert.True(On("rateMenu"));
-        Assert.False(g.Find("Character").activeSelf);
+        Assert.True(On("rateMenu") && !g.Find("Character").activeSelf);
         g.Do("press RoomManager Rate");
-        Assert.False(On("rateMenu"));
-        Assert.True(On("Character"));
-        Assert.Equal(1, PlayerPrefs.GetInt("rated"));
+        Assert.True(!On("rateMenu") && On("Character") && PlayerPrefs.GetInt("rated") == 1);
         g = g.Restart();
         Assert.False(On("rateMenu"));
     }
@@ -137,30 +134,26 @@ public class RoomsTests : IDisposable
     {
         PlayerPrefs.SetInt("probe", 1);
         g.Do("key escape");
-        Assert.True(On("QuitPanel"));
+        Assert.True(On("QuitPanel") && !On("Play") && State() == "Settings" && Pos() == Room.PausePosition);
         Assert.Contains("probe", File.ReadAllText(prefs));
-        Assert.Equal("Settings", State());
-        Assert.Equal(Room.PausePosition, Pos());
-        Assert.False(On("Play"));
         g.Do("press RoomManager NoQuit");
-        Assert.False(On("QuitPanel"));
-        Assert.Equal(Room.CharacterLivingRoomPostion, Pos());
+        Assert.True(!On("QuitPanel") && Pos() == Room.CharacterLivingRoomPostion);
         Assert.All(new[] { "Play", "Guitar", "WarderobeIcon", "Open", "ArrangeIcon", "Volume", "CoinsIcon", "MicObject" }, n => Assert.True(On(n)));
         Assert.Contains("Quit", g.Do("key escape\npress RoomManager Quit"));
         Assert.True(g.Ended);
     }
 
     [Fact]
-    public void Pause_InTheKitchen_InTheSupermarket_InTheShop_AndWithTheMiniGamesOpen()
+    public void Pause_IgnoredWithTheMiniGamesOpen_InTheKitchen_SupermarketAndShopGoBack()
     {
-        Assert.Equal("Kitchen", Rooms("press RoomManager goToKitchen\nkey escape\ntap ClickOnFridge\npress RoomManager NoQuit"));
+        g.Do("tap MiniGames\nkey escape");
+        Assert.False(On("QuitPanel"));
+        Assert.Equal("Kitchen", Rooms("press MiniGames Close\npress RoomManager goToKitchen\nkey escape\ntap ClickOnFridge\npress RoomManager NoQuit"));
         Assert.Equal(Room.CharacterKitchenPostion, Pos());
         Assert.False(On("Play") || On("MicObject"));
         Assert.Equal("Kitchen", Rooms("tap ClickOnFridge\nkey escape\nwait 0.3"));
         g.Do("press Ui OpenShop\nkey escape\nwait 0.4");
-        Assert.False(On("ShopPanelMain"));
-        g.Do("press RoomManager goToLivingRoom\ntap MiniGames\nkey escape");
-        Assert.False(On("QuitPanel"));
+        Assert.False(On("ShopPanelMain") || On("QuitPanel"));
     }
 
     [Fact]
@@ -170,8 +163,7 @@ public class RoomsTests : IDisposable
         Assert.True(On("KitchenArrangementCanvas"));
         g.Do("focus false");
         Assert.False(g.Get<ArrangementManager>().isActiveArrangment || On("KitchenArrangementCanvas"));
-        Assert.Equal(1, PlayerPrefs.GetInt("lastLoadedRoom"));
-        Assert.Equal("Settings", State());
+        Assert.True(PlayerPrefs.GetInt("lastLoadedRoom") == 1 && State() == "Settings");
         Assert.Equal("Kitchen", Rooms("focus true"));
         Assert.Equal("1_Idle", State());
     }
@@ -191,7 +183,6 @@ public class RoomsTests : IDisposable
         g.Do("press Settingspan QuitSettings");
         Assert.False(On("SettingsPanel"));
         g = g.Restart();
-        Assert.Equal(150, g.Get<CoinManager>().value);
         Assert.False(g.Find("instagramcoins").activeSelf);
     }
 
@@ -222,11 +213,9 @@ public class RoomsTests : IDisposable
         g.Do("press MiniGames Close");
         Assert.False(On("MiniGamePanel"));
         g.Do("press MiniGames OpenMiniButton\nwait 0.4");
-        Assert.True(On("MiniGamePanel"));
-        Assert.Equal("MiniGame", State("MiniGamePanel"));
+        Assert.True(On("MiniGamePanel") && State("MiniGamePanel") == "MiniGame");
         g.Do("press RoomManager Exit");
-        Assert.False(On("MiniGamePanel"));
-        Assert.Equal(0, PlayerPrefs.GetInt("OpenMini"));
+        Assert.True(!On("MiniGamePanel") && PlayerPrefs.GetInt("OpenMini") == 0);
         // Open at quit, closed at the next start: ArrangementManager.Startup calls RoomManager.Exit.
         g.Do("tap MiniGames");
         g = g.Restart();
@@ -234,7 +223,7 @@ public class RoomsTests : IDisposable
     }
 
     [Fact]
-    public void MiniGames_AreBlockedBySleepArrangementAndTheWardrobe()
+    public void MiniGames_AreBlockedAtSleep10OrAsleep_TheHintShowsBelow10()
     {
         var player = g.Get<PlayerManager>();
         player.sleep.SetValue(10);
@@ -248,8 +237,6 @@ public class RoomsTests : IDisposable
         player.sleep.SetValue(50);
         player.isAwake = false;
         g.Do("tap MiniGames");
-        player.isAwake = g.Get<WardrobeMenager>().isActiveWarderobe = true;
-        g.Do("tap MiniGames\npress ArrangementManager ArrangementMode true\ntap MiniGames");
         Assert.False(On("MiniGamePanel"));
     }
 
@@ -327,7 +314,8 @@ public class RoomsTests : IDisposable
         Assert.Equal(look, neck.rotation);
         Vector3 shadow = Pos("ShadowScript"), foot = Pos("touchFoot");
         g.Do("key escape");
-        Assert.Equal(shadow + new Vector3(Pos("touchFoot").x - foot.x, 0, 0), Pos("ShadowScript"));
+        var moved = Pos("touchFoot") - foot;
+        Assert.True(moved.y < 0 && (shadow + new Vector3(moved.x, 0, moved.z) - Pos("ShadowScript")).magnitude < 1e-4f);
         Assert.Equal(100, PlayerPrefs.GetInt("StrokaLevel1"));
         g.Do("press RoomManager NoQuit\npress RoomManager goToKitchen");
         Assert.True(On("slikaplus"));

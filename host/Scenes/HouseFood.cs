@@ -51,8 +51,10 @@ namespace Host
                 slot.transform.position = new Vector3(-2.25f + 0.9f * i, -3.5f, 0);
                 inventory.foodContainers[i] = new FoodContainer { container = slot, count = k.Add<Text>(k.Obj("foodCount" + (i + 1), slot)) };
             }
-            // EatFood's OnTriggerStay needs the mouth to be a trigger.
+            // EatFood's OnTriggerStay needs the mouth to be a trigger, and DragFood moves a food only
+            // above y 0.7, so the kitchen pose puts the mouth there (about y 1.3).
             k.Obj("eatCollider").GetComponent<BoxCollider>().isTrigger = true;
+            k.Add<RoomManager>(managers).CharacterKitchenPostion = new Vector3(0.6f, 0.5f, 0);
         }
 
         // One shelf row of three slots, each a buyable item: renderer, animator, BuyFood.
