@@ -84,6 +84,10 @@ namespace Host
             k.Add<gotoshower>(k.Obj("gotoshower"));
             foreach (var name in new[] { "kapljice", "sapunicaslika", "svetlokada" })
                 k.Obj(name, wc, false);
+            var water = k.Obj("ShowerEffect", wc, false);
+            k.Add<ParticleSystem>(water);
+            k.Add<Destroy>(water);
+            k.Add<Destroy.ParticleCollision>(water);
             k.Obj("wccamera", wc);
             var cup = k.Obj("solja", wc);
             cup.transform.position = new Vector3(1.6f, -0.2f, 0);
@@ -207,11 +211,15 @@ namespace Host
             var anim = k.Add<Animator>(character);
             k.Add<AudioSource>(character);
             k.Add<CharacterSoundPlayer>(character);
+            k.Add<ROTATECHARACTER>(character);
             anim.AddStateBehaviour("HeadTouch", new PlayHii { tmp = character });
             character.transform.position = new Vector3(0, -1.5f, 0);
 
             foreach (var name in new[] { "odelo", "haljina", "Kape" })
                 k.Obj(name, character);
+            // Shown by animation events, hidden again by the sound player.
+            foreach (var name in new[] { "food", "EfekatVatra", "EfekatZvezdice" })
+                k.Obj(name, character, false);
             // The touch areas, boxes around the body parts (the character is about 3 units tall).
             k.Add<Play>(Part(k, character, "playCollider", new Vector3(0, 0, 0), new Vector3(1.2f, 1, 1)));
             k.Add<EatFood>(Part(k, character, "eatCollider", new Vector3(0, 0.9f, -0.1f), new Vector3(0.6f, 0.4f, 1)));
@@ -227,6 +235,7 @@ namespace Host
 
             // The floor shadow under the right foot; RoomManager shows it in the living room.
             var shadows = k.Obj("Shadows");
+            k.Add<Shadow>(shadows);
             var shadow = k.Obj("ShadowScript", shadows);
             shadow.transform.position = new Vector3(0, -3.1f, 0);
             k.Add<SpriteRenderer>(shadow);
