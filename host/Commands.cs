@@ -146,13 +146,25 @@ namespace Host
             Runtime.Step();
         }
 
+        // The engine's mouse events go to the collider under the pointer, OnMouseDrag each frame it is held.
         void Hold(Vector3 point, float seconds)
         {
             Input.SetMousePosition(point);
             Input.SetMouseButton(0, true);
+            RaycastHit hit;
+            var go = Physics.Raycast(Camera.main.ScreenPointToRay(point), out hit) ? hit.collider.gameObject : null;
+            if (go != null)
+                Mouse(go, "OnMouseDown");
             Runtime.Step();
-            Runtime.Run(seconds);
+            for (float end = Time.time + seconds; Time.time < end - 1e-4f; Runtime.Step())
+                if (go != null && go.activeInHierarchy)
+                    Mouse(go, "OnMouseDrag");
             Input.SetMouseButton(0, false);
+            if (go != null && go.activeInHierarchy)
+            {
+                Mouse(go, "OnMouseUp");
+                Mouse(go, "OnMouseUpAsButton");
+            }
             Runtime.Step();
         }
 

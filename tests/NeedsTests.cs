@@ -51,21 +51,19 @@ public class NeedsTests
     }
 
     [Fact]
-    public void StrokingPlaysCuddleAndRaisesPlayAShortTouchPlaysStomachTouch()
+    public void StrokingPlaysCuddleThenCuddleIddleAndRaisesPlayAShortTouchPlaysStomachTouch()
     {
         var g = NewGame();
         P.play.SetValue(50);
         g.Do("drag playCollider 540 700");
         Assert.Equal("Stomach Touch", State(g));
         Assert.Equal(60, P.play.value);
-        // A release adds to the held time, so the next drag passes 0.4 s.
-        g.Do("press playCollider OnMouseDown");
-        for (int i = 0; i < 20; i++)
-            g.Do("press playCollider OnMouseDrag");
-        Assert.Equal("Cuddle", State(g));
-        Assert.Equal(80, P.play.value);
-        g.Do("press playCollider OnMouseUp");
-        Assert.Equal("1_Idle", State(g));
+        // Held on the body: past 0.4 s the stroke plays Cuddle, which runs into Cuddle Iddle; a
+        // release from there ends it with Cuddle End.
+        var p = Camera.main.WorldToScreenPoint(g.Find("playCollider").transform.position);
+        g.Do(FormattableString.Invariant($"hold {p.x} {p.y} 2"));
+        Assert.Equal("Cuddle End", State(g));
+        Assert.Equal(100, P.play.value);
     }
 
     [Fact]

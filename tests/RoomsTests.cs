@@ -306,7 +306,7 @@ public class RoomsTests : IDisposable
         var neck = g.Find("Neck").transform;
         g.Do("click 900 1500");
         var look = neck.rotation;
-        g.Do("click 100 300");
+        g.Do("click 100 1700");
         Assert.NotEqual(look, neck.rotation);
         look = neck.rotation;
         g.Find("Character").GetComponent<Animator>().Play("Rep");

@@ -213,6 +213,7 @@ namespace Host
             k.Add<CharacterSoundPlayer>(character);
             k.Add<ROTATECHARACTER>(character);
             anim.AddStateBehaviour("HeadTouch", new PlayHii { tmp = character });
+            anim.AddTransition("Cuddle", "Cuddle Iddle", 1f);
             character.transform.position = new Vector3(0, -1.5f, 0);
 
             foreach (var name in new[] { "odelo", "haljina", "Kape" })
