@@ -8,14 +8,10 @@ public class Level
     public Level(int id, int xp, int coins)
     {
         Id = id;
-        Xp = xp;
-        Coins = coins;
         Items = new Dictionary<string, string>();
     }
 
     public int Id { get; private set; }
-    public int Xp { get; private set; }
-    public int Coins { get; private set; }
     public Dictionary<string, string> Items { get; private set; }
 
     public void AddItem(string id, string title)
