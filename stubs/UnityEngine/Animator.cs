@@ -22,7 +22,6 @@ namespace UnityEngine
         Dictionary<string, List<StateMachineBehaviour>> behaviours = new Dictionary<string, List<StateMachineBehaviour>>();
         Dictionary<string, KeyValuePair<string, float>> transitions = new Dictionary<string, KeyValuePair<string, float>>();
         Dictionary<int, float> enteredAt = new Dictionary<int, float>();
-        public float speed { get; set; } = 1f;
         // host-facing: the current state of a layer; behaviours attached to a state
         public string GetState(int layer = 0) { return states.TryGetValue(layer, out var s) ? s : ""; }
         public void AddStateBehaviour(string state, StateMachineBehaviour b)
@@ -60,11 +59,8 @@ namespace UnityEngine
         public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0f; }
         public void SetInteger(string name, int value) { ints[name] = value; }
         public int GetInteger(string name) { return ints.TryGetValue(name, out var v) ? v : 0; }
-        public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
         public void SetTrigger(string name) { bools[name] = true; }
-        public void ResetTrigger(string name) { bools[name] = false; }
         public void SetLayerWeight(int layerIndex, float weight) { weights[layerIndex] = weight; }
-        public float GetLayerWeight(int layerIndex) { return weights.TryGetValue(layerIndex, out var w) ? w : 0f; }
     }
 }

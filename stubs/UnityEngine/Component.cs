@@ -58,7 +58,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, c => c.method == methodName); }
         public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, c => ReferenceEquals(c.routine, routine)); }
         public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, c => ReferenceEquals(c, routine)); }
-        public void StopAllCoroutines() { Runtime.StopCoroutines(this, null); }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, 0f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }

@@ -1,21 +1,6 @@
-// Stand-in of the Unity engine: UnityEvent and UnityAction.
-using System.Collections.Generic;
+// Stand-in of the Unity engine: UnityEvent, of which the scripts only derive their event types.
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    public class UnityEvent
-    {
-        readonly List<UnityAction> calls = new List<UnityAction>();
-        public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
-        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
-    }
-    public class UnityEvent<T0>
-    {
-        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-        public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
-    }
+    public class UnityEvent { }
+    public class UnityEvent<T0> { }
 }

@@ -50,11 +50,7 @@ namespace UnityEngine
         public string text { get; set; } = "";
         public Color color { get; set; } = Color.white;
     }
-    public class Light : Behaviour
-    {
-        public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
-    }
+    public class Light : Behaviour { }
     public static class RenderSettings
     {
         public static float ambientIntensity { get; set; } = 1f;

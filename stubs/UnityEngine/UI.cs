@@ -1,5 +1,4 @@
 // Stand-in of the Unity engine: UnityEngine.UI (Text, Image, Button, InputField, Slider, Toggle, layout groups).
-using UnityEngine.Events;
 namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
@@ -14,17 +13,12 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
     }
     public class Selectable : MonoBehaviour
     {
         public bool interactable { get; set; } = true;
     }
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
+    public class Button : Selectable { }
     public class InputField : Selectable
     {
         public string text { get; set; } = "";
