@@ -223,7 +223,10 @@ namespace Host
                 k.Obj(name, character, false);
             // The touch areas, boxes around the body parts (the character is about 3 units tall).
             k.Add<Play>(Part(k, character, "playCollider", new Vector3(0, 0, 0), new Vector3(1.2f, 1, 1)));
-            k.Add<EatFood>(Part(k, character, "eatCollider", new Vector3(0, 0.9f, -0.1f), new Vector3(0.6f, 0.4f, 1)));
+            // The mouth is a trigger: EatFood feeds on the food that stays in it.
+            var mouth = Part(k, character, "eatCollider", new Vector3(0, 0.9f, -0.1f), new Vector3(0.6f, 0.4f, 1));
+            mouth.GetComponent<BoxCollider>().isTrigger = true;
+            k.Add<EatFood>(mouth);
             k.Add<HeadTouch>(Part(k, character, "headCollider", new Vector3(0, 1.5f, 0), new Vector3(1.4f, 0.8f, 1)));
             k.Add<HandTouch>(Part(k, character, "handColliderLeft", new Vector3(-0.8f, 0.2f, 0), new Vector3(0.4f, 0.6f, 1)));
             k.Add<HandTouch>(Part(k, character, "handColliderRight", new Vector3(0.8f, 0.2f, 0), new Vector3(0.4f, 0.6f, 1)));
@@ -231,7 +234,6 @@ namespace Host
             k.Add<touchFoot>(Part(k, feet, "touchFoot", new Vector3(0.4f, -1.4f, 0), new Vector3(0.5f, 0.4f, 1)));
             k.Add<foottouchl>(Part(k, feet, "foottouchl", new Vector3(-0.4f, -1.4f, 0), new Vector3(0.5f, 0.4f, 1)));
             k.Add<Rep>(Part(k, character, "RepCollider", new Vector3(0.7f, -0.9f, 0), new Vector3(0.5f, 0.4f, 1)));
-            Part(k, character, "soapCollider", new Vector3(0, 0.3f, 0), new Vector3(1.6f, 2.8f, 1));
             room.After = k.Add<ParticleSystem>(k.Obj("After", character));
 
             // The floor shadow under the right foot; RoomManager shows it in the living room.
@@ -249,7 +251,8 @@ namespace Host
             room.CharacterLivingRoomPostion = new Vector3(0, -1.5f, 0);
             room.CharacterLivingRoomScale = new Vector3(1, 1, 1);
             room.CharacterLivingRoomRotation = new Vector3(0, 180, 0);
-            room.CharacterKitchenPostion = new Vector3(0.6f, -2, 0);
+            // DragFood moves a food only above y 0.7, so the kitchen pose puts the mouth there.
+            room.CharacterKitchenPostion = new Vector3(0.6f, 0.5f, 0);
             room.CharacterKithchenScale = new Vector3(0.9f, 0.9f, 0.9f);
             room.CharacterKitchenRotation = new Vector3(0, 160, 0);
             room.CharacterWCPostion = new Vector3(0.8f, -1.8f, 0);
@@ -268,7 +271,8 @@ namespace Host
             room.PresvlacenjeScale = new Vector3(1.1f, 1.1f, 1.1f);
             room.PresvlacenjeRotation = new Vector3(0, 175, 0);
             room.PausePosition = new Vector3(0.8f, -3.2f, 0);
-            room.showerpos = new Vector3(-1.5f, -1.4f, 0);
+            // The shower pose: under the shower head's track, the chest at world y -0.5.
+            room.showerpos = new Vector3(2, -0.95f, 0);
             room.showerrot = new Vector3(0, 210, 0);
             room.showerscale = new Vector3(0.9f, 0.9f, 0.9f);
         }

@@ -16,10 +16,6 @@ namespace Host
             var room = k.Obj("Managers").GetComponent<RoomManager>();
             var character = k.Obj("Character");
             var soba = k.Obj("Showersoba");
-            // The shower pose: under the head's track, the chest (local y 0.5) at world y -0.5.
-            room.showerpos = new Vector3(2, -0.95f, 0);
-            room.showerrot = new Vector3(0, 210, 0);
-            room.showerscale = new Vector3(0.9f, 0.9f, 0.9f);
             room.vodakolajder = k.Obj("vodakolajder", soba, false);
 
             // The soap bar on its shelf left of the pet, at the height of the spheres. Its trigger
@@ -31,12 +27,10 @@ namespace Host
             k.Add<SpriteRenderer>(soapObj).sortingOrder = 26;
             Sound(k, soapObj, "SoapScrub", true);
             var soap = k.Add<Soap>(soapObj);
-            // RoomManager names the same trigger; the house made it on the character.
-            soap.soapCollider = k.Obj("soapCollider");
+            // RoomManager names the same trigger.
+            soap.soapCollider = k.Obj("soapCollider", soapObj);
             soap.soapCollider.tag = "sapun";
-            soap.soapCollider.transform.SetParent(soapObj.transform, false);
             soap.soapCollider.transform.localPosition = Vector3.zero;
-            soap.soapCollider.transform.localScale = Vector3.one;
             var hitBox = Box(k, soap.soapCollider, soapBox.size);
             hitBox.isTrigger = true;
             soap.SoapZvuk = k.Obj("SoapZvuk", soapObj);

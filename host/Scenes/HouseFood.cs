@@ -10,7 +10,7 @@ namespace Host
         /// <summary>
         /// The supermarket (three shelves of three slots, labels, background), the kitchen's food
         /// slots with their counts and the food prefab. The fridge and the mouth (eatCollider with
-        /// EatFood) are House()'s; the mouth is made a trigger here.
+        /// EatFood) are House()'s.
         /// </summary>
         static partial void HouseFood(SceneKit k)
         {
@@ -51,10 +51,6 @@ namespace Host
                 slot.transform.position = new Vector3(-2.25f + 0.9f * i, -3.5f, 0);
                 inventory.foodContainers[i] = new FoodContainer { container = slot, count = k.Add<Text>(k.Obj("foodCount" + (i + 1), slot)) };
             }
-            // EatFood's OnTriggerStay needs the mouth to be a trigger, and DragFood moves a food only
-            // above y 0.7, so the kitchen pose puts the mouth there (about y 1.3).
-            k.Obj("eatCollider").GetComponent<BoxCollider>().isTrigger = true;
-            k.Add<RoomManager>(managers).CharacterKitchenPostion = new Vector3(0.6f, 0.5f, 0);
         }
 
         // One shelf row of three slots, each a buyable item: renderer, animator, BuyFood.
