@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -17,10 +18,20 @@ namespace Host
             {
                 case "tap":
                     if (Need(w, 2) && Active(w[1], out var go))
-                        Tap(go);
+                    {
+                        var toggle = go.GetComponent<Toggle>();
+                        // A UI toggle flips; anything else gets the mouse events if it can.
+                        if (toggle != null && toggle.interactable)
+                        {
+                            toggle.isOn = !toggle.isOn;
+                            Runtime.Step();
+                        }
+                        else if (Touchable(go))
+                            Tap(go);
+                    }
                     break;
                 case "drag":
-                    if (Need(w, 3) && Active(w[1], out var from))
+                    if (Need(w, 3) && Active(w[1], out var from) && Touchable(from))
                     {
                         if (w.Length > 3 && float.TryParse(w[2], NumberStyles.Float, Inv, out var x) && float.TryParse(w[3], NumberStyles.Float, Inv, out var y))
                             Drag(from, new Vector3(x, y, 0));
@@ -39,6 +50,23 @@ namespace Host
                 case "press":
                     if (Need(w, 3))
                         Press(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+                    break;
+                case "type":
+                    // The rest of the line, empty allowed, typed into the input field NAME.
+                    if (Need(w, 2) && Active(w[1], out var field))
+                    {
+                        var input = field.GetComponent<InputField>();
+                        if (input == null)
+                            Say(w[1] + " has no input field");
+                        else
+                            input.text = string.Join(" ", w.Skip(2));
+                        Runtime.Step();
+                    }
+                    break;
+                case "ads":
+                    // The ad network has no video to give (as when offline), or has again.
+                    if (Need(w, 2))
+                        UnityEngine.Advertisements.Advertisement.Ready = w[1] != "off";
                     break;
                 case "key":
                     if (Need(w, 2) && w[1] == "escape")
@@ -97,6 +125,16 @@ namespace Host
             if (go != null && go.activeInHierarchy)
                 return true;
             Say(go == null ? "no object " + name : name + " is not active");
+            return false;
+        }
+
+        // The engine sends mouse events only to an object with an enabled collider.
+        bool Touchable(GameObject go)
+        {
+            foreach (var c in go.GetComponents<Component>())
+                if (c is Collider col && col.enabled || c is Collider2D col2 && col2.enabled)
+                    return true;
+            Say(go.name + " has no enabled collider");
             return false;
         }
 

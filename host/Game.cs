@@ -31,6 +31,8 @@ namespace Host
             Runtime.LoadScene(0);
             for (int i = 0; i < 600 && Application.loadedLevel != 1; i++)
                 Runtime.Step();
+            // The player window gets focus once the program has started.
+            Runtime.SendMessageToAll("OnApplicationFocus", true);
             Runtime.Run(0.5f);
         }
 

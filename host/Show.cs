@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.UI;
 
 namespace Host
@@ -30,6 +31,12 @@ namespace Host
                         Say("  " + kid.name + ": " + string.Join(", ", inner.Select(g => g.name)));
                 }
             }
+            Say("banner " + (UnityEngine.Advertisements.Advertisement.Banner.isShowing ? "shown" : "hidden"));
+            // The mixers the scripts hold, with the values they set.
+            var mixers = live.SelectMany(g => g.GetComponents<Component>()).SelectMany(c => c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
+                .Where(f => f.FieldType == typeof(AudioMixer)).Select(f => (AudioMixer)f.GetValue(c))).Where(m => m != null && m.Values.Count > 0).Distinct();
+            foreach (var m in mixers)
+                Say("mixer " + m.name + ": " + string.Join(", ", m.Values.Select(kv => kv.Key + " " + Value(kv.Value))));
             foreach (var go in live.Where(g => g.activeInHierarchy))
                 foreach (var c in go.GetComponents<Component>())
                 {
@@ -71,7 +78,8 @@ namespace Host
                     .Select(f => Pair(f.Name, f.GetValue(c))).Where(x => x != null).ToList();
                 foreach (var p in t.GetProperties(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    if (p.GetIndexParameters().Length > 0 || !p.CanRead || Base(p.DeclaringType) && p.Name != "enabled")
+                    // Reading a renderer's material would give it its own copy: its texture is shown instead.
+                    if (p.GetIndexParameters().Length > 0 || !p.CanRead || Base(p.DeclaringType) && p.Name != "enabled" || p.Name == "material" || p.Name == "materials")
                         continue;
                     object v;
                     try { v = p.GetValue(c); }
@@ -79,6 +87,8 @@ namespace Host
                     if (Pair(p.Name, v) != null)
                         parts.Add(Pair(p.Name, v));
                 }
+                if (c is Renderer r && r.sharedMaterial != null)
+                    parts.Add("texture=" + (r.sharedMaterial.mainTexture ? r.sharedMaterial.mainTexture.path : "null"));
                 Say("  " + t.Name + ": " + string.Join(", ", parts));
             }
         }

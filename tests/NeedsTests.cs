@@ -87,8 +87,10 @@ public class NeedsTests
         Assert.True(Managers.Room.pada);
         g.Do("tap touchFoot");
         Assert.Equal("Fall", State(g));
-        g.Do("tap handColliderRight\nwait 1.9");
+        g.Do("tap handColliderRight");
         Assert.Equal("Head Touch2", State(g));
+        g.Do("wait 1.9");
+        Assert.Equal("1_Idle", State(g));
         Assert.False(Active(g, "Grebe"));
         g.Do("wait 0.2");
         Assert.True(Active(g, "Grebe"));

@@ -109,12 +109,10 @@ public class RoomsTests : IDisposable
     [Fact]
     public void Name_IsKeptAndShownAtTheNextStartAndInTheSettings()
     {
-        g.Find("CharacterNameTextField").GetComponent<InputField>().text = "Bob";
-        g.Do("press RoomManager SaveName");
+        g.Do("type CharacterNameTextField Bob\npress RoomManager SaveName");
         g = g.Restart();
         Assert.Equal("Bob", Show("", "input CharacterNameTextField: "));
-        g.Find("CharacterNameTextField").GetComponent<InputField>().text = "typo";
-        Assert.Equal("Bob", Show("press Settingspan OpenSet", "input CharacterNameTextField: "));
+        Assert.Equal("Bob", Show("type CharacterNameTextField typo\npress Settingspan OpenSet", "input CharacterNameTextField: "));
     }
 
     [Fact]
@@ -284,12 +282,8 @@ public class RoomsTests : IDisposable
         Assert.Equal("pocetno", State("Iconclick"));
         g.Do("press RoomManager goToKitchen\npress Iconclick Klik\nwait 0.3");
         Assert.Equal("kliknuto", State("Iconclick"));
-        var mixer = g.Get<MicControlC>().mixer;
-        g.Do("press MicControlC ToogleSound");
-        Assert.True(mixer.GetFloat("MasterVolume", out var volume) && volume == -80);
-        g.Find("Volume").GetComponent<Toggle>().isOn = false;
-        g.Do("press MicControlC ToogleSound");
-        Assert.True(mixer.GetFloat("MasterVolume", out volume) && volume == -3.9f);
+        Assert.Contains("MasterVolume -80", Show("tap Volume", "mixer Mixer: "));
+        Assert.Contains("MasterVolume -3.9", Show("tap Volume", "mixer Mixer: "));
         g.Do("press RoomManager goToLivingRoom\ntap handColliderLeft\nwait 2.1");
         Assert.True(On("Grebe"));
         g.Do("press Grebe GrebeDestroy");

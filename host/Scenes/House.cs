@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.UI;
 
 namespace Host
@@ -149,9 +150,14 @@ namespace Host
                 k.Obj(name, icons);
             k.Obj("TrakaIcon", icons, false);
             k.Obj("TegoviIcon", icons, false);
+            // The sound toggle (on: muted) calls ToogleSound; one mixer holds the game's volumes.
             var volume = k.Obj("Volume", icons);
             k.Add<AudioSource>(volume);
-            k.Add<MicControlC>(volume).isSoundOn = k.Add<Toggle>(volume);
+            var sound = k.Add<MicControlC>(volume);
+            sound.isSoundOn = k.Add<Toggle>(volume);
+            sound.isSoundOn.isOn = false;
+            sound.isSoundOn.onValueChanged.AddListener(on => sound.ToogleSound());
+            sound.mixer = k.Add<PlayerManager>(k.Obj("Managers")).KarakterZvuk = new AudioMixer { name = "Mixer" };
             var icon = k.Obj("Iconclick", icons);
             k.Add<Iconclick>(icon).anima = k.Add<Animator>(icon);
 
@@ -214,6 +220,10 @@ namespace Host
             k.Add<ROTATECHARACTER>(character);
             anim.AddStateBehaviour("HeadTouch", new PlayHii { tmp = character });
             anim.AddTransition("Cuddle", "Cuddle Iddle", 1f);
+            // The one-off reactions no script ends run back to idle when their clip ends.
+            foreach (var state in new[] { "Rep", "HeadTouch", "Head Touch2", "Fall", "Right Leg", "Right Leg2", "Left Leg", "Left Leg2", "Stomach Touch", "Cuddle End", "Sleep Wake", "Eat Second", "Eat Lag", "NoLag" })
+                anim.AddTransition(state, "1_Idle", 1f);
+            anim.AddTransition("HeadTouchsleep", "Sleep", 1f);
             character.transform.position = new Vector3(0, -1.5f, 0);
 
             foreach (var name in new[] { "odelo", "haljina", "Kape" })
@@ -231,6 +241,7 @@ namespace Host
             k.Add<HandTouch>(Part(k, character, "handColliderLeft", new Vector3(-0.8f, 0.2f, 0), new Vector3(0.4f, 0.6f, 1)));
             k.Add<HandTouch>(Part(k, character, "handColliderRight", new Vector3(0.8f, 0.2f, 0), new Vector3(0.4f, 0.6f, 1)));
             var feet = k.Obj("footCollider", character);
+            feet.transform.localPosition = Vector3.zero;
             k.Add<touchFoot>(Part(k, feet, "touchFoot", new Vector3(0.4f, -1.4f, 0), new Vector3(0.5f, 0.4f, 1)));
             k.Add<foottouchl>(Part(k, feet, "foottouchl", new Vector3(-0.4f, -1.4f, 0), new Vector3(0.5f, 0.4f, 1)));
             k.Add<Rep>(Part(k, character, "RepCollider", new Vector3(0.7f, -0.9f, 0), new Vector3(0.5f, 0.4f, 1)));

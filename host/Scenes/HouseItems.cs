@@ -63,6 +63,8 @@ namespace Host
                 var go = k.Obj(room + "-" + category, parent);
                 go.tag = tag;
                 k.Add<MeshRenderer>(go);
+                // Tapped to open its panel; it stands behind the pet's touch areas.
+                k.Add<BoxCollider>(go).center = new Vector3(0, 0, 1.5f);
                 var items = k.Add<InstantiateItems>(go);
                 items.room = room;
                 items.category = category;

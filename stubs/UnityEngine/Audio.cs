@@ -62,6 +62,8 @@ namespace UnityEngine.Audio
     public class AudioMixer : Object
     {
         readonly Dictionary<string, float> values = new Dictionary<string, float>();
+        // host-facing: the parameters set so far
+        public IReadOnlyDictionary<string, float> Values { get { return values; } }
         public bool SetFloat(string name, float value) { values[name] = value; return true; }
         public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
     }

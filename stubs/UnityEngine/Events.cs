@@ -1,6 +1,12 @@
-// Stand-in of the Unity engine: UnityEvent, of which the scripts only derive their event types.
+// Stand-in of the Unity engine: UnityEvent (the scripts derive their event types; a Toggle calls its listeners).
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction<T0>(T0 arg0);
     public class UnityEvent { }
-    public class UnityEvent<T0> { }
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> calls;
+        public void AddListener(UnityAction<T0> call) { calls += call; }
+        public void Invoke(T0 arg0) { if (calls != null) calls(arg0); }
+    }
 }

@@ -2,7 +2,11 @@
 using System;
 namespace UnityEngine
 {
-    public class Texture : Object { }
+    public class Texture : Object
+    {
+        // host-facing: the Resources path it was loaded from
+        public string path { get; internal set; }
+    }
     public class Texture2D : Texture { }
     public class Sprite : Object { }
     public class Shader : Object

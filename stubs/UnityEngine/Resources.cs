@@ -18,16 +18,16 @@ namespace UnityEngine
                 string rel = Path.GetRelativePath(root, f).Replace('\\', '/');
                 int dot = rel.LastIndexOf('.');
                 if (dot > rel.LastIndexOf('/')) rel = rel.Substring(0, dot);
-                if (string.Equals(rel, path, StringComparison.OrdinalIgnoreCase)) return Make(systemTypeInstance, Path.GetFileNameWithoutExtension(f));
+                if (string.Equals(rel, path, StringComparison.OrdinalIgnoreCase)) return Make(systemTypeInstance, Path.GetFileNameWithoutExtension(f), rel);
             }
             return null;
         }
-        static Object Make(Type t, string name)
+        static Object Make(Type t, string name, string path)
         {
             if (t == typeof(Material)) return new Material { name = name };
             if (t == typeof(AudioClip)) return new AudioClip { name = name };
             if (t == typeof(Sprite)) return new Sprite { name = name };
-            if (t.IsAssignableFrom(typeof(Texture2D))) return new Texture2D { name = name };
+            if (t.IsAssignableFrom(typeof(Texture2D))) return new Texture2D { name = name, path = path };
             return null;
         }
     }

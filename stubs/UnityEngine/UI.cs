@@ -21,7 +21,8 @@ namespace UnityEngine.UI
     public class Button : Selectable { }
     public class InputField : Selectable
     {
-        public string text { get; set; } = "";
+        string t = "";
+        public string text { get { return t; } set { t = value ?? ""; } }
     }
     public class Slider : Selectable
     {
@@ -32,7 +33,11 @@ namespace UnityEngine.UI
     }
     public class Toggle : Selectable
     {
-        public bool isOn { get; set; } = true;
+        public class ToggleEvent : Events.UnityEvent<bool> { }
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        bool on = true;
+        // A change calls the value-changed listeners.
+        public bool isOn { get { return on; } set { if (on != value) { on = value; onValueChanged.Invoke(value); } } }
     }
     public class LayoutGroup : MonoBehaviour { }
     public class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
