@@ -39,7 +39,8 @@ public class NeedsTests
         Assert.True(P.isAwake);
         Assert.Equal(1, Managers.Level.level);
         Assert.False(Managers.Level.levelUpCanvas.activeSelf);
-        var screen = g.Do("wait 31\nshow");
+        // Hiding the HUD (the supermarket) stops the needs' timers; they start again on return.
+        var screen = g.Do("press RoomManager goToSupermarket\npress RoomManager goToLivingRoom\nwait 31\nshow");
         AssertNeeds(99, 98, 99, 99);
         Assert.Contains("text playprocenat: 99%", screen);
         Assert.Equal(98, g.Find("eatslider").GetComponent<Slider>().value);

@@ -31,6 +31,12 @@ using UnityEngine.UI;
             _decValueRunning = false;
         }
 
+        // Hiding the object stops DecValue before it ends; Update starts it again once shown.
+        public void OnDisable()
+        {
+            _decValueRunning = false;
+        }
+
         /// <summary>
         /// The change of one DecSpeed period.
         /// </summary>
