@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The talking pet repeats what it hears. ClickButtonStartAnimator records from the microphone;
 /// ClickButtonStop ends a recording and plays the recorded part back in the pet's voice (its own
-/// AudioSource, at a raised pitch), or, while nothing records, stops a playback under way.
+/// AudioSource, at a raised pitch), or, with no recording to play, stops a playback under way.
 /// </summary>
 public class SceneManager : MonoBehaviour
 {
@@ -28,12 +28,13 @@ public class SceneManager : MonoBehaviour
 
     public void ClickButtonStop()
     {
-        if (Microphone.IsRecording(null))
+        if (_recording != null)
         {
-            // Only the part heard so far is kept.
-            float[] samples = new float[Microphone.GetPosition(null)];
+            // Only the part heard so far is kept: all of it once maxSeconds have passed.
+            float[] samples = new float[Microphone.IsRecording(null) ? Microphone.GetPosition(null) : _recording.samples];
             Microphone.End(null);
             _recording.GetData(samples, 0);
+            _recording = null;
             AudioClip repeat = AudioClip.Create("Repeat", samples.Length, 1, frequency, false);
             repeat.SetData(samples, 0);
             characterAudio.clip = repeat;

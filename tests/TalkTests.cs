@@ -76,6 +76,15 @@ public class TalkTests
     }
 
     [Fact]
+    public void ARecordingThatRanItsFullLengthIsRepeated()
+    {
+        var g = NewGame();
+        g.Do("mic " + Wav() + "\npress Character StartRecording\nwait 11\npress Character StopRecording");
+        Assert.Equal(10 * Rate, Voice(g).lastPlayed.samples);
+        Assert.True(Voice(g).isPlaying);
+    }
+
+    [Fact]
     public void TapOnThePetEndsTheRecordingAndOnlyThen()
     {
         var g = NewGame();
