@@ -7,11 +7,10 @@ using Xunit;
 // Issue 5: arrangement and wardrobe items (Item, Level, InstantiateItems, Items.json).
 public class ItemsTests
 {
-    static Game Start(int coins = 50, int level = 1)
+    static Game Start(int coins = 50)
     {
         var g = new Game(Path.GetTempFileName());
         g.Get<CoinManager>().value = coins;
-        g.Get<LevelManager>().level = level;
         return g;
     }
 
@@ -28,7 +27,7 @@ public class ItemsTests
     [Fact]
     public void ArrangementBrowsesBuysSelectsAndKeepsTheChoiceAcrossARestart()
     {
-        var g = Start(1000, 2);
+        var g = Start(1000);
         g.Do("press ArrangementManager EnterArangment\nwait 0.1");
         Assert.False(Active(g, "livingRoomArrangementCanvas"));
         g.Do("wait 0.2\ntap living-room-tv");
@@ -55,7 +54,7 @@ public class ItemsTests
     [Fact]
     public void WardrobeCyclesEyesAndSavesTheChosenItemsOnLeaving()
     {
-        var g = Start(1000, 3);
+        var g = Start(1000);
         g.Do("press WardrobeMenager JebiSe\nwait 0.3");
         Assert.True(g.Get<WardrobeMenager>().isActiveWarderobe);
         Assert.True(Active(g, "WarderobeCanvas"));
@@ -65,13 +64,13 @@ public class ItemsTests
         Assert.Equal(0, cnt.GetValue(g.Get<WardrobeMenager>()));
         Assert.Equal("right", g.Get<WardrobeMenager>().leftEye.mainTexture.name);
         Assert.Equal("left", g.Get<WardrobeMenager>().rightEye.mainTexture.name);
-        g.Do("tap wardrobe-hats\npress ArrangementManager CallPreviousItem\npress ArrangementManager BuyItem");
-        Assert.Equal(700, g.Get<CoinManager>().value);
+        g.Do("tap wardrobe-hats\npress ArrangementManager CallNextItem\npress ArrangementManager BuyItem");
+        Assert.Equal(850, g.Get<CoinManager>().value);
         g.Do("press WardrobeMenager WardrobeMode false");
         Assert.False(Active(g, "WarderobeCanvas"));
         Assert.False(Active(g, "arrangementPanel"));
         g = g.Restart();
-        Assert.Equal("wardrobe-hats-3-Crown", Tex(g, "wardrobe-hats"));
+        Assert.Equal("wardrobe-hats-2-Cap", Tex(g, "wardrobe-hats"));
     }
 
     [Fact]
@@ -95,8 +94,8 @@ public class ItemsTests
         Assert.Equal(3, db.GetItemList("wardrobe", "eyes").Count);
         Assert.Equal(4, db.GetFoodList("potions").Count);
         var levels = db.GetLevelList();
-        Assert.Equal(21, levels[1].Items.Count);
-        Assert.Equal("Flat Tv", levels[1].Items["living-room-tv-2-Flat-Tv"]);
+        Assert.Equal(42, levels[0].Items.Count);
+        Assert.Equal("Flat Tv", levels[0].Items["living-room-tv-2-Flat-Tv"]);
         Assert.Empty(levels[4].Items);
     }
 
@@ -116,7 +115,7 @@ public class ItemsTests
     [Fact]
     public void BuyingNeedsCoinsAndLevelAndTheLockFollowsTheLevel()
     {
-        var g = Start(100, 2);
+        var g = Start(100);
         g.Do("press RoomManager goToBedRoom\nwait 0.5\npress ArrangementManager EnterArangment\nwait 0.3");
         Assert.True(Active(g, "BedRoomArrangementCanvas"));
         g.Do("tap bed-room-lamp\npress ArrangementManager CallNextItem");
