@@ -72,18 +72,18 @@ public class FoodTests : IDisposable
     public void BuyingTakesThePriceAndFillsTheCartUntilTheKitchen()
     {
         var text = Market("tap foodShelf1_1\nshow");
-        Assert.Contains("text coinDisplaySupermarket: 20", text);
+        Assert.Contains("text coinDisplaySupermarket: 30", text);
         Assert.Contains("audio GlobalSource: MoneyIma", text);
         Assert.Single(g.Get<FoodShelfManager>().foodInCart);
-        text = g.Do("tap foodShelf1_1\nshow");
-        Assert.Contains("text coinDisplaySupermarket: 20", text);
+        text = g.Do("tap foodShelf1_1\ntap foodShelf1_1\nshow");
+        Assert.Contains("text coinDisplaySupermarket: 10", text);
         Assert.Contains("animator foodShelf1_1: nemapare", text);
         Assert.True(g.Find("GiftPanelsupermaket").activeSelf);
-        Assert.Single(g.Get<FoodShelfManager>().foodInCart);
+        Assert.Equal(2, g.Get<FoodShelfManager>().foodInCart.Count);
         text = g.Do("key escape\nwait 0.5\nshow");
         Assert.Contains("Rooms: Kitchen", text);
         Assert.Empty(g.Get<FoodShelfManager>().foodInCart);
-        Assert.Contains("text foodCount1: 1", text);
+        Assert.Contains("text foodCount1: 2", text);
     }
 
     [Fact]
