@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Host;
 using UnityEngine;
@@ -163,6 +164,30 @@ public class FoodTests : IDisposable
         Assert.Equal(new[] { false, true, false }, new[] { Shown("foodShelf3_1"), Shown("foodShelf3_2"), Shown("foodShelf3_3") });
         Assert.Equal("food-potions-4-Sleep-Potion", Texture("foodShelf3_2"));
         Assert.Equal(new[] { true, true, false }, new[] { Shown("foodShelf1_1"), Shown("foodShelf1_2"), Shown("foodShelf1_3") });
+    }
+
+    // In each category but the potions, shelves 2 and 3 are full and every slot shown sells its
+    // own food, one a slot, at the price and restore value its shelf's labels show.
+    [Fact]
+    public void EveryShownSlotSellsItsOwnFoodAtItsShelfsLabels()
+    {
+        Market("");
+        for (int c = 0; c < 6; c++)
+        {
+            var ids = new HashSet<string>();
+            for (int r = 1; r <= 3; r++)
+                for (int i = 1; i <= 3; i++)
+                {
+                    string slot = "foodShelf" + r + "_" + i;
+                    if (!Shown(slot)) { Assert.Equal(1, r); continue; }
+                    var food = g.Find(slot).GetComponent<Stores.BuyFood>().food;
+                    Assert.True(ids.Add(Texture(slot)));
+                    Assert.Equal(Texture(slot), food.ID);
+                    Assert.Equal(g.Find("shelf" + r + "Price").GetComponent<TextMesh>().text, "" + food.Price);
+                    Assert.Equal(g.Find("shelf" + r + "Restors").GetComponent<TextMesh>().text, "+" + food.Restors + "%");
+                }
+            g.Do("press FoodShelfManager NextShelf");
+        }
     }
 
     [Fact]
