@@ -20,7 +20,14 @@ public class InstantiateItems : MonoBehaviour
         _items = Managers.Database.GetItemList(room, category);
         // The used item of the last save, the first item for a new player.
         string usedID = PlayerPrefs.GetString(room + "-" + category + "-used", _items[0].ID);
-        _current = _items.FindIndex(x => x.ID == usedID);
+        _current = -1;
+        for (int i = 0; i < _items.Count && _current < 0; i++)
+        {
+            if (_items[i].ID == usedID)
+            {
+                _current = i;
+            }
+        }
         _items[_current].Used = true;
         PutOn(_items[_current]);
     }
@@ -80,13 +87,25 @@ public class InstantiateItems : MonoBehaviour
     // Puts the used item back on, undoing browsing that ended without a selection.
     public void InstantiateSelectedItem()
     {
-        _current = _items.FindIndex(x => x.Used);
+        _current = UsedIndex();
         PutOn(_items[_current]);
     }
 
     public void SaveItemsUsed()
     {
-        PlayerPrefs.SetString(room + "-" + category + "-used", _items.Find(x => x.Used).ID);
+        PlayerPrefs.SetString(room + "-" + category + "-used", _items[UsedIndex()].ID);
+    }
+
+    private int UsedIndex()
+    {
+        for (int i = 0; i < _items.Count; i++)
+        {
+            if (_items[i].Used)
+            {
+                return i;
+            }
+        }
+        return -1;
     }
 
     private void PutOn(Item item)

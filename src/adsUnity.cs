@@ -28,15 +28,21 @@ public class adsUnity
 
     public static void ShowRewardVide0(string placement)
     {
+        _placement = placement;
         ShowOptions options = new ShowOptions();
-        options.resultCallback = result =>
-        {
-            if (result == ShowResult.Finished)
-            {
-                Reward(placement);
-            }
-        };
+        options.resultCallback = HandleShowResult;
         Advertisement.Show("rewardedVideo", options);
+    }
+
+    // The placement of the video being shown.
+    static string _placement;
+
+    static void HandleShowResult(ShowResult result)
+    {
+        if (result == ShowResult.Finished)
+        {
+            Reward(_placement);
+        }
     }
 
     static void Reward(string placement)
