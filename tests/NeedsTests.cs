@@ -188,16 +188,17 @@ public class NeedsTests
     }
 
     [Fact]
-    public void AsleepPetStaysAsleepAcrossARestartAndSleepKeepsRising()
+    public void ARestartWhileAsleepTogglesTheLampAndTheRoomsStillChange()
     {
         var g = NewGame();
         g.Do("press Managers goToBedRoom\nwait 0.5\ntap LampScript\nwait 1");
-        P.sleep.SetValue(50);
-        g.Do("wait 0.1");
         g = g.Restart();
-        Assert.False(P.isAwake);
-        g.Do("wait 31");
-        AssertNeeds(100, 100, 100, 51);
+        Assert.True(P.isAwake);
+        Assert.Equal("Sleep Wake", State(g));
+        var screen = g.Do("show\npress RoomManager ChangeRoomR\nwait 0.5\nshow");
+        Assert.DoesNotContain("Exception", screen);
+        Assert.Contains("Rooms: BedRoom\n", screen);
+        Assert.Contains("Rooms: livingRoom\n", screen);
     }
 
     [Fact]

@@ -41,11 +41,14 @@ namespace Host
 
         static void HouseRooms(SceneKit k, RoomManager room)
         {
+            // At load only the bedroom shows: there RoomManager finds the lamp by name when the pet
+            // sleeps, the first launch and the goTo methods switch the rooms, and goToBedRoom
+            // leaves the other rooms as they are when the bedroom already shows.
             var rooms = k.Obj("Rooms");
-            var living = k.Obj("livingRoom", rooms);
+            var living = k.Obj("livingRoom", rooms, false);
             var kitchen = k.Obj("Kitchen", rooms, false);
             var wc = k.Obj("WC", rooms, false);
-            var bed = k.Obj("BedRoom", rooms, false);
+            var bed = k.Obj("BedRoom", rooms);
             var gym = k.Obj("Gym", rooms, false);
             var market = k.Obj("Supermarket", rooms, false);
             k.Obj("PresvlacenjeRoom", rooms, false);
@@ -131,8 +134,9 @@ namespace Host
             room.EatButton = k.Add<Button>(k.Obj("EatButton", hud));
             room.WcButton = k.Add<Button>(k.Obj("WcButton", hud));
             room.SleepButton = k.Add<Button>(k.Obj("SleepButton", hud));
+            // The highlights and percentages start as the bedroom, shown at load, has them.
             foreach (var name in new[] { "playHighLight", "eatHighLight", "wcHighLight", "sleepHighLight", "GymLight" })
-                k.Obj(name, hud, false);
+                k.Obj(name, hud, name == "sleepHighLight");
 
             // Top bar: settings, coins, shop, the room dots.
             var top = k.Obj("HudCanvas", canvas);

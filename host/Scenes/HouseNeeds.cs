@@ -31,7 +31,8 @@ namespace Host
             var need = k.Add<T>(k.Obj(name + "Need", hud));
             need.DecSpeed = decSpeed;
             need.slid = NeedsSlider(k, hud, name + "slider");
-            need.procenat = k.Add<Text>(k.Obj(name + "procenat", hud));
+            // Only sleep's shows at load, as the bedroom has it (House.cs).
+            need.procenat = k.Add<Text>(k.Obj(name + "procenat", hud, name == "sleep"));
             return need;
         }
 
