@@ -32,6 +32,7 @@ public class ItemsTests
         g.Do("press ArrangementManager EnterArangment\nwait 0.1");
         Assert.False(Active(g, "livingRoomArrangementCanvas"));
         g.Do("wait 0.2\ntap living-room-tv");
+        Assert.Equal(Managers.Room.PausePosition, g.Find("Character").transform.position);
         Assert.True(Active(g, "livingRoomArrangementCanvas"));
         Assert.True(Active(g, "arrangementPanel"));
         Assert.Equal("Old Tv", g.Find("itemTitle").GetComponent<UnityEngine.UI.Text>().text);

@@ -226,8 +226,8 @@ public class NeedsTests
         Assert.Equal("HeadTouch", State(g));
         g.Do("tap LampScript\nwait 1\ntap headCollider");
         Assert.Equal("HeadTouchsleep", State(g));
-        // The lamp ignores taps while the speed-up panel is open.
-        g.Do("press ArrangementManager SpeedUp\ntap LampScript");
+        // The lamp and its switch ignore taps while the speed-up panel is open.
+        g.Do("press ArrangementManager SpeedUp\ntap LampScript\ntap Lampa");
         Assert.False(P.isAwake);
     }
 }

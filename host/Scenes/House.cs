@@ -116,7 +116,7 @@ namespace Host
             var lampa = k.Add<Lampa>(switchObj);
             lampa.light = light;
             lampa.kolajderlampa = k.Add<SphereCollider>(switchObj);
-            room.Prekidac = k.Add<Button>(k.Obj("Prekidac", bed));
+            room.Prekidac = k.Add<Button>(switchObj);
 
             // Gym: the two weights.
             k.Obj("Tegovi1", gym, false);

@@ -34,8 +34,10 @@ namespace Host
             var hitBox = Box(k, soap.soapCollider, soapBox.size);
             hitBox.isTrigger = true;
             soap.SoapZvuk = k.Obj("SoapZvuk", soapObj);
-            // The soap can be grabbed only in the WC and not while arranging.
-            k.Obj("Managers").GetComponent<ArrangementManager>().sapunn = soapBox;
+            // The soap can be grabbed only in the WC and not while arranging, when it hides.
+            var arrangement = k.Obj("Managers").GetComponent<ArrangementManager>();
+            arrangement.sapunn = soapBox;
+            arrangement.Sapun = soapObj;
 
             // The soap spheres: a row across the chest, hidden until the soap touches them. Tapping
             // one shakes the soap off and shrinks the foam picture.

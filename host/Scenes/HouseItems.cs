@@ -53,6 +53,18 @@ namespace Host
             wardrobe.EnterArrangementMode = arrangement.enterArrangementButton;
             wardrobe.WardrobeCanvas = k.Obj("WarderobeCanvas", canvas, false);
             wardrobe.ExitWardrobeMode = k.Obj("ExitWardrobeMode", canvas, false);
+
+            // What the two modes move, hide and show: the pet, the lamp switch, the shower, the mic
+            // icon, the wardrobe and arrangement icons (each with its click animation) and the
+            // console's collider. The soap and the kitchen's food slots are HouseBath's and HouseFood's.
+            arrangement.character = character;
+            arrangement.prekidac = k.Get("Lampa");
+            arrangement.shower = k.Get("Shower");
+            arrangement.PushRecord = k.Get("MicObject");
+            arrangement.EnterWardrobeMode = wardrobe.EnterWardrobeMode = k.Get("WarderobeIcon");
+            wardrobe.WarderobeAnim = k.Add<Animator>(wardrobe.EnterWardrobeMode);
+            arrangement.ArangmentIcon = k.Add<Animator>(k.Get("ArrangeIcon"));
+            arrangement.consolegame = k.Get("MiniGames").GetComponent<BoxCollider2D>();
         }
 
         // One container a category, named "<room>-<category>", under parent.
