@@ -119,6 +119,7 @@ public class NeedsTests
         P.sleep.SetValue(50);
         g.Do("tap LampScript");
         Assert.False(P.isAwake);
+        Assert.NotNull(g.Find("LampScript").GetComponent<AudioSource>().lastPlayed);
         Assert.True(Active(g, "Speedup"));
         g.Do("wait 0.3");
         Assert.Equal("Sleep Start", State(g));

@@ -106,7 +106,7 @@ namespace Host
             lamp.transform.position = new Vector3(1.9f, 1.2f, 0);
             k.Add<SphereCollider>(lamp);
             k.Add<Light>(lamp);
-            k.Add<AudioSource>(lamp);
+            Sound(k, lamp, "LampSwitch", false);
             var light = k.Add<LightToggle>(lamp);
             light.lamp = k.Add<Animator>(lamp);
             light.moreLights = new Light[0];
