@@ -319,8 +319,7 @@ public class RoomsTests : IDisposable
         Assert.Equal(100, PlayerPrefs.GetInt("StrokaLevel1"));
         g.Do("press RoomManager NoQuit\npress RoomManager goToKitchen");
         Assert.True(On("slikaplus"));
-        g.Find("slika2").GetComponent<MeshRenderer>().enabled = true;
-        g.Do("wait 0.05");
+        g.Do("tap ClickOnFridge\ntap foodShelf1_1\npress RoomManager goToKitchen\nwait 0.05");
         Assert.False(On("slikaplus"));
     }
 }

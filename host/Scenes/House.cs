@@ -61,16 +61,13 @@ namespace Host
             k.Add<Moving>(toy);
             toy.transform.position = new Vector3(1.8f, 2.5f, 0);
 
-            // Kitchen: the fridge opens the supermarket; the plates show a "+" while empty.
+            // Kitchen: the fridge opens the supermarket; a "+" shows while no food is there (HouseFood).
             var fridge = k.Obj("ClickOnFridge", kitchen);
             fridge.transform.position = new Vector3(-2, 0.5f, 0);
             Box(k, fridge, new Vector3(1.2f, 3, 1));
             k.Add<ClickOnFridge>(fridge);
             var plates = k.Add<Checkfood>(k.Obj("Checkfood", kitchen));
             plates.slikaplus = k.Obj("slikaplus", plates.gameObject);
-            plates.slika1 = Plate(k, plates.gameObject, "slika1");
-            plates.slika2 = Plate(k, plates.gameObject, "slika2");
-            plates.slika3 = Plate(k, plates.gameObject, "slika3");
 
             // WC: the shower curtain and its two stops, the door, the shower, the cup, the mirror.
             var curtainOpen = k.Obj("ZavesaOtvorena", wc);
@@ -294,13 +291,6 @@ namespace Host
             var go = k.Obj(name, parent);
             go.transform.localPosition = at;
             Box(k, go, size);
-            return go;
-        }
-
-        static GameObject Plate(SceneKit k, GameObject parent, string name)
-        {
-            var go = k.Obj(name, parent);
-            k.Add<MeshRenderer>(go).enabled = false;
             return go;
         }
     }

@@ -44,13 +44,24 @@ namespace Host
             shelf.foodPrefab = prefab;
             inventory.foodPrefab = prefab;
 
+            // The kitchen's food slots (FoodKontejer) on its food canvas, as their counts are UI
+            // texts; arrangement hides both. A slot's picture shows while it holds a food; the
+            // first three are Checkfood's, which shows the "+" while none of them shows.
+            var arrangement = k.Add<ArrangementManager>(managers);
+            arrangement.foodCanvas = k.Obj("foodCanvas", kitchen);
+            var slots = arrangement.FoodKontejer = k.Obj("FoodKontejer", arrangement.foodCanvas);
             inventory.foodContainers = new FoodContainer[6];
             for (int i = 0; i < 6; i++)
             {
-                var slot = k.Obj("foodContainer" + (i + 1), kitchen);
+                var slot = k.Obj("foodContainer" + (i + 1), slots);
                 slot.transform.position = new Vector3(-2.25f + 0.9f * i, -3.5f, 0);
+                k.Add<MeshRenderer>(slot).enabled = false;
                 inventory.foodContainers[i] = new FoodContainer { container = slot, count = k.Add<Text>(k.Obj("foodCount" + (i + 1), slot)) };
             }
+            var plus = k.Get("Checkfood").GetComponent<Checkfood>();
+            plus.slika1 = inventory.foodContainers[0].container;
+            plus.slika2 = inventory.foodContainers[1].container;
+            plus.slika3 = inventory.foodContainers[2].container;
         }
 
         // One shelf row of three slots, each a buyable item: renderer, animator, BuyFood.

@@ -4,7 +4,8 @@ using LitJson;
 
 /// <summary>
 /// Keeps how many of each food the player owns, saved under the "inventory" key as JSON. The
-/// kitchen shows the owned foods in shelf category order, one a FoodContainer slot.
+/// kitchen shows the owned foods in shelf category order, one a FoodContainer slot, whose picture
+/// (its MeshRenderer, which Checkfood reads) shows while it holds a food.
 /// </summary>
 public class InventoryManager : MonoBehaviour, IGameManager
 {
@@ -45,6 +46,7 @@ public class InventoryManager : MonoBehaviour, IGameManager
         for (int i = 0; i < foodContainers.Length; i++)
         {
             foodContainers[i].container.SetActive(false);
+            foodContainers[i].container.GetComponent<MeshRenderer>().enabled = false;
         }
     }
 
@@ -91,6 +93,7 @@ public class InventoryManager : MonoBehaviour, IGameManager
                 _slotFood[i].GetComponent<Renderer>().material = mat;
             }
             foodContainers[i].container.SetActive(true);
+            foodContainers[i].container.GetComponent<MeshRenderer>().enabled = true;
             foodContainers[i].count.text = _items[id].ToString();
         }
     }
@@ -104,6 +107,7 @@ public class InventoryManager : MonoBehaviour, IGameManager
         {
             ClearSlot(i);
             foodContainers[i].container.SetActive(false);
+            foodContainers[i].container.GetComponent<MeshRenderer>().enabled = false;
         }
     }
 
