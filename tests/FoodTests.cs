@@ -87,6 +87,14 @@ public class FoodTests : IDisposable
     }
 
     [Fact]
+    public void ABoughtFoodTappedInTheSupermarketIsNotEaten()
+    {
+        Pet.eat.SetValue(50);
+        Market("tap foodShelf3_1\ntap foodPrefab(Clone)\nwait 1");
+        Assert.True(Shown("foodPrefab(Clone)"));
+    }
+
+    [Fact]
     public void KitchenShowsBoughtFoodsWithCountsAcrossRestart()
     {
         Buy(100, "tap foodShelf1_1\ntap foodShelf1_1\ntap foodShelf3_1");

@@ -64,14 +64,15 @@ namespace Host
             plus.slika3 = inventory.foodContainers[2].container;
         }
 
-        // One shelf row of three slots, each a buyable item: renderer, animator, BuyFood.
+        // One shelf row of three slots, each a buyable item: renderer, animator, BuyFood. The rows
+        // stand above the pet, which waits at the bottom left with its mouth clear of them.
         static GameObject[] FoodShelf(SceneKit k, GameObject market, int row)
         {
             var slots = new GameObject[3];
             for (int i = 0; i < 3; i++)
             {
                 slots[i] = k.Obj("foodShelf" + row + "_" + (i + 1), market);
-                slots[i].transform.position = new Vector3(-1.5f + 1.5f * i, 6 - 3 * row, 0);
+                slots[i].transform.position = new Vector3(-1.5f + 1.5f * i, 6.3f - 2.5f * row, 0);
                 k.Add<MeshRenderer>(slots[i]);
                 k.Add<BoxCollider>(slots[i]);
                 k.Add<Animator>(slots[i]);
