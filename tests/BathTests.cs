@@ -86,11 +86,12 @@ public class BathTests
         // 3 a drag frame, no droplet down yet.
         Assert.Equal(50, Wc(g));
         Assert.Equal(coins + 3, Coins(g));
-        int drops = Runtime.AllObjects.Count(o => o.name == "Unistivac(Clone)");
+        // The water reached the foam, so the droplets shrank (fade).
+        Assert.All(Runtime.AllObjects.Where(o => o.name == "Unistivac(Clone)"), o => Assert.True(o.transform.localScale.x < 200));
 
         g.Do("wait 1.5");
-        // Every droplet reaches the five spheres, 2 each.
-        Assert.Equal(Math.Min(100, 50 + 10 * drops), Wc(g));
+        // The first droplet washes the five spheres, 2 each; then they can no longer be hit.
+        Assert.Equal(60, Wc(g));
         Assert.Empty(SoapyOnes(g));
         Assert.Equal("Shake", Pose(g));
         Assert.True(On(g, "kapljice"));

@@ -9,14 +9,14 @@ namespace Host
         /// the soap bar, the soap spheres on the pet and the curtain. The head may only move in x
         /// 2.3..3.5, y 2..2.1 and its droplets fall straight down, so the pet stands in the shower
         /// with the spheres in a row on its chest under the head; a droplet is a spray 1.6 wide that
-        /// reaches the whole row from the head's resting place.
+        /// reaches the whole row from the head's resting place, and the water below the head reaches
+        /// the row as well.
         /// </summary>
         static partial void HouseBath(SceneKit k)
         {
             var room = k.Obj("Managers").GetComponent<RoomManager>();
             var character = k.Obj("Character");
             var soba = k.Obj("Showersoba");
-            room.vodakolajder = k.Obj("vodakolajder", soba, false);
 
             // The soap bar on its shelf left of the pet, at the height of the spheres. Its trigger
             // shows the spheres it touches; the child soapCollider (tag "sapun") counts the hits.
@@ -67,25 +67,26 @@ namespace Host
             shower.Bubble = k.Add<ParticleSystem>(k.Obj("Bubble", head));
             shower.Bubble1 = k.Add<ParticleSystem>(k.Obj("Bubble1", head));
             shower.Bubble2 = k.Add<ParticleSystem>(k.Obj("Bubble2", head));
-            // At the nozzle, where no sphere comes, so the droplets keep their size.
-            var nozzle = k.Obj("ParticleCollider", head);
-            Box(k, nozzle, new Vector3(0.3f, 0.3f, 1)).isTrigger = true;
-            k.Add<ParticleCollider>(nozzle);
+            // The water, on while the head is held: a column from the nozzle down past the row.
+            // While it reaches a foam sphere (ParticleCollider) the droplets shrink.
+            var water = k.Obj("vodakolajder", head, false);
+            water.transform.localPosition = new Vector3(0, -1.45f, 0);
+            Box(k, water, new Vector3(1.6f, 2.9f, 1)).isTrigger = true;
+            k.Add<ParticleCollider>(water);
+            room.vodakolajder = water;
 
             // The droplet prefab, kept under an inactive holder so only its clones live; a clone
-            // falls at a steady speed.
+            // falls at a steady speed. Its scale of 200 is what fade shrinks (by 15 a second,
+            // destroyed below 2); the box is the 1.6 wide spray at that scale. A sphere the droplet
+            // reaches is washed (UnistyTrigger) and can no longer be hit (DestroySoap).
             var droplet = k.Obj("Unistivac", k.Obj("prefabs", soba, false));
             droplet.tag = "Unistivac";
-            Box(k, droplet, new Vector3(1.6f, 0.4f, 50)).isTrigger = true;
+            droplet.transform.localScale = new Vector3(200, 200, 200);
+            Box(k, droplet, new Vector3(0.008f, 0.002f, 0.25f)).isTrigger = true;
             k.Add<Rigidbody>(droplet).velocity = new Vector3(0, -6, 0);
             k.Add<fade>(droplet);
+            k.Add<DestroySoap>(droplet);
             shower.Unistivac = droplet;
-
-            // The drain: a sphere that gets there can no longer be hit.
-            var drain = k.Obj("DestroySoap", soba);
-            drain.transform.position = new Vector3(2, -4.6f, 0);
-            Box(k, drain, new Vector3(1.5f, 0.3f, 1)).isTrigger = true;
-            k.Add<DestroySoap>(drain);
 
             // The curtain slides between its open and closed marks.
             var curtain = k.Obj("Zavesa");
