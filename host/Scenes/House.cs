@@ -102,7 +102,9 @@ namespace Host
             var lamp = k.Obj("LampScript", bed);
             lamp.transform.position = new Vector3(1.9f, 1.2f, 0);
             k.Add<SphereCollider>(lamp);
-            k.Add<Light>(lamp);
+            // Off at load: LightToggle.Start sets it from the pet's state, and a Toggle before that
+            // (a room's goTo while the pet sleeps) finds it as a sleeping pet left it.
+            k.Add<Light>(lamp).enabled = false;
             Sound(k, lamp, "LampSwitch", false);
             var light = k.Add<LightToggle>(lamp);
             light.lamp = k.Add<Animator>(lamp);
