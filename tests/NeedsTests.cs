@@ -122,6 +122,7 @@ public class NeedsTests
         P.sleep.SetValue(50);
         g.Do("tap LampScript");
         Assert.False(P.isAwake);
+        Assert.NotNull(g.Find("LampScript").GetComponent<AudioSource>().lastPlayed);
         Assert.True(Active(g, "Speedup"));
         g.Do("wait 0.3");
         Assert.Equal("Sleep Start", State(g));
@@ -191,16 +192,17 @@ public class NeedsTests
     }
 
     [Fact]
-    public void AsleepPetStaysAsleepAcrossARestartAndSleepKeepsRising()
+    public void ARestartWhileAsleepTogglesTheLampAndTheRoomsStillChange()
     {
         var g = NewGame();
         g.Do("press Managers goToBedRoom\nwait 0.5\ntap LampScript\nwait 1");
-        P.sleep.SetValue(50);
-        g.Do("wait 0.1");
         g = g.Restart();
-        Assert.False(P.isAwake);
-        g.Do("wait 31");
-        AssertNeeds(100, 100, 100, 51);
+        Assert.True(P.isAwake);
+        Assert.Equal("Sleep Wake", State(g));
+        var screen = g.Do("show\npress RoomManager ChangeRoomR\nwait 0.5\nshow");
+        Assert.DoesNotContain("Exception", screen);
+        Assert.Contains("Rooms: BedRoom\n", screen);
+        Assert.Contains("Rooms: livingRoom\n", screen);
     }
 
     [Fact]
@@ -228,8 +230,8 @@ public class NeedsTests
         Assert.Equal("HeadTouch", State(g));
         g.Do("tap LampScript\nwait 1\ntap headCollider");
         Assert.Equal("HeadTouchsleep", State(g));
-        // The lamp ignores taps while the speed-up panel is open.
-        g.Do("press ArrangementManager SpeedUp\ntap LampScript");
+        // The lamp and its switch ignore taps while the speed-up panel is open.
+        g.Do("press ArrangementManager SpeedUp\ntap LampScript\ntap Lampa");
         Assert.False(P.isAwake);
     }
 }

@@ -42,11 +42,14 @@ namespace Host
 
         static void HouseRooms(SceneKit k, RoomManager room)
         {
+            // At load only the bedroom shows: there RoomManager finds the lamp by name when the pet
+            // sleeps, the first launch and the goTo methods switch the rooms, and goToBedRoom
+            // leaves the other rooms as they are when the bedroom already shows.
             var rooms = k.Obj("Rooms");
-            var living = k.Obj("livingRoom", rooms);
+            var living = k.Obj("livingRoom", rooms, false);
             var kitchen = k.Obj("Kitchen", rooms, false);
             var wc = k.Obj("WC", rooms, false);
-            var bed = k.Obj("BedRoom", rooms, false);
+            var bed = k.Obj("BedRoom", rooms);
             var gym = k.Obj("Gym", rooms, false);
             var market = k.Obj("Supermarket", rooms, false);
             k.Obj("PresvlacenjeRoom", rooms, false);
@@ -59,16 +62,13 @@ namespace Host
             k.Add<Moving>(toy);
             toy.transform.position = new Vector3(1.8f, 2.5f, 0);
 
-            // Kitchen: the fridge opens the supermarket; the plates show a "+" while empty.
+            // Kitchen: the fridge opens the supermarket; a "+" shows while no food is there (HouseFood).
             var fridge = k.Obj("ClickOnFridge", kitchen);
             fridge.transform.position = new Vector3(-2, 0.5f, 0);
             Box(k, fridge, new Vector3(1.2f, 3, 1));
             k.Add<ClickOnFridge>(fridge);
             var plates = k.Add<Checkfood>(k.Obj("Checkfood", kitchen));
             plates.slikaplus = k.Obj("slikaplus", plates.gameObject);
-            plates.slika1 = Plate(k, plates.gameObject, "slika1");
-            plates.slika2 = Plate(k, plates.gameObject, "slika2");
-            plates.slika3 = Plate(k, plates.gameObject, "slika3");
 
             // WC: the shower curtain and its two stops, the door, the shower, the cup, the mirror.
             var curtainOpen = k.Obj("ZavesaOtvorena", wc);
@@ -103,8 +103,10 @@ namespace Host
             var lamp = k.Obj("LampScript", bed);
             lamp.transform.position = new Vector3(1.9f, 1.2f, 0);
             k.Add<SphereCollider>(lamp);
-            k.Add<Light>(lamp);
-            k.Add<AudioSource>(lamp);
+            // Off at load: LightToggle.Start sets it from the pet's state, and a Toggle before that
+            // (a room's goTo while the pet sleeps) finds it as a sleeping pet left it.
+            k.Add<Light>(lamp).enabled = false;
+            Sound(k, lamp, "LampSwitch", false);
             var light = k.Add<LightToggle>(lamp);
             light.lamp = k.Add<Animator>(lamp);
             light.moreLights = new Light[0];
@@ -114,7 +116,7 @@ namespace Host
             var lampa = k.Add<Lampa>(switchObj);
             lampa.light = light;
             lampa.kolajderlampa = k.Add<SphereCollider>(switchObj);
-            room.Prekidac = k.Add<Button>(k.Obj("Prekidac", bed));
+            room.Prekidac = k.Add<Button>(switchObj);
 
             // Gym: the two weights.
             k.Obj("Tegovi1", gym, false);
@@ -132,8 +134,9 @@ namespace Host
             room.EatButton = k.Add<Button>(k.Obj("EatButton", hud));
             room.WcButton = k.Add<Button>(k.Obj("WcButton", hud));
             room.SleepButton = k.Add<Button>(k.Obj("SleepButton", hud));
+            // The highlights and percentages start as the bedroom, shown at load, has them.
             foreach (var name in new[] { "playHighLight", "eatHighLight", "wcHighLight", "sleepHighLight", "GymLight" })
-                k.Obj(name, hud, false);
+                k.Obj(name, hud, name == "sleepHighLight");
 
             // Top bar: settings, coins, shop, the room dots.
             var top = k.Obj("HudCanvas", canvas);
@@ -301,13 +304,6 @@ namespace Host
             var go = k.Obj(name, parent);
             go.transform.localPosition = at;
             Box(k, go, size);
-            return go;
-        }
-
-        static GameObject Plate(SceneKit k, GameObject parent, string name)
-        {
-            var go = k.Obj(name, parent);
-            k.Add<MeshRenderer>(go).enabled = false;
             return go;
         }
     }
