@@ -131,7 +131,7 @@ public class NeedsTests
         g.Do("wait 26");
         AssertNeeds(100, 100, 100, 51);
         Assert.Equal(51, P.sleep.sliderbedroomsleep.value);
-        g.Do("tap Lampa");
+        g.Do("tap Lampa\ntap LampScript");
         Assert.True(P.isAwake);
         Assert.Equal("Sleep Wake", State(g));
         Assert.False(Active(g, "Speedup"));

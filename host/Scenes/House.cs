@@ -115,7 +115,10 @@ namespace Host
             switchObj.transform.position = new Vector3(-2.2f, 0.8f, 0);
             var lampa = k.Add<Lampa>(switchObj);
             lampa.light = light;
-            lampa.kolajderlampa = k.Add<SphereCollider>(switchObj);
+            // The switch keeps its own collider; kolajderlampa is the lamp's, which it switches off
+            // when it wakes a pet that has not slept enough.
+            k.Add<SphereCollider>(switchObj);
+            lampa.kolajderlampa = lamp.GetComponent<SphereCollider>();
             room.Prekidac = k.Add<Button>(switchObj);
 
             // Gym: the two weights.
