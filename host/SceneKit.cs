@@ -39,7 +39,7 @@ namespace Host
         }
 
         /// <summary>
-        /// Fills every still-null public or [SerializeField] reference field (not [HideInInspector]) with the object named
+        /// Fills every still-null public reference field (not [HideInInspector]) with the object named
         /// like the field (made under "Scene" if missing) or a new asset of that name.
         /// </summary>
         public void AutoFill()
@@ -59,7 +59,7 @@ namespace Host
                         for (var t = c.GetType(); t != null && t.Assembly != typeof(Component).Assembly; t = t.BaseType)
                             foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                             {
-                                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(HideInInspector), false) || f.GetValue(c) != null)
+                                if (!f.IsPublic || f.IsDefined(typeof(HideInInspector), false) || f.GetValue(c) != null)
                                     continue;
                                 var ft = f.FieldType;
                                 if (ft == typeof(AudioClip))

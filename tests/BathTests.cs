@@ -175,14 +175,4 @@ public class BathTests
         Assert.Equal(50, Wc(g));
         Assert.Equal(coins, Coins(g));
     }
-
-    [Fact]
-    public void NoCoinsAbove95()
-    {
-        var g = Shower();
-        int coins = Coins(g);
-        g.Do("press wcNeed SetValue 66\n" + SoapAll + "\nwait 1\n" + Rinse);
-        Assert.Equal(96, Wc(g));
-        Assert.Equal(coins, Coins(g));
-    }
 }

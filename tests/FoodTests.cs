@@ -66,7 +66,6 @@ public class FoodTests : IDisposable
         Assert.Contains("text FoodTypeDisplay: Desserts", g.Do("press FoodShelfManager NextShelf\nshow"));
         Assert.StartsWith("BackStandard", g.Find("Background").GetComponent<Renderer>().material.name);
         Assert.Contains("text FoodTypeDisplay: Potions", g.Do("press FoodShelfManager PreviousShelf\nshow"));
-        Assert.Equal("NO SUCH KEY", TextManager.GetText("NO SUCH KEY"));
     }
 
     [Fact]

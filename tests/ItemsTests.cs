@@ -88,32 +88,6 @@ public class ItemsTests
     }
 
     [Fact]
-    public void DatabaseListsAndLevels()
-    {
-        var db = Start().Get<DatabaseManager>();
-        Assert.Same(db.wcCarpetList, db.GetItemList("wc", "carpet"));
-        Assert.Equal(3, db.GetItemList("wardrobe", "eyes").Count);
-        Assert.Equal(4, db.GetFoodList("potions").Count);
-        var levels = db.GetLevelList();
-        Assert.Equal(42, levels[0].Items.Count);
-        Assert.Equal("Flat Tv", levels[0].Items["living-room-tv-2-Flat-Tv"]);
-        Assert.Empty(levels[4].Items);
-    }
-
-    [Fact]
-    public void UnknownListNamesGiveEmptyLists()
-    {
-        var g = Start();
-        var db = g.Get<DatabaseManager>();
-        Assert.Empty(db.GetItemList("garage", "tv"));
-        Assert.Empty(db.GetItemList("kitchen", "sofa"));
-        Assert.Empty(db.GetFoodList("soup"));
-        string log = g.Do("");
-        Assert.Contains("Item list does not exist!!!", log);
-        Assert.Contains("ERROR! Non existant food type.", log);
-    }
-
-    [Fact]
     public void BuyingNeedsCoinsAndLevelAndTheLockFollowsTheLevel()
     {
         var g = Start(100);

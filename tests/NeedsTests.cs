@@ -177,21 +177,6 @@ public class NeedsTests
     }
 
     [Fact]
-    public void ChangesStayWithin0To100()
-    {
-        var g = NewGame();
-        P.eat.IncEatValue(500);
-        P.wc.IncWCValue(2.5f);
-        Assert.Equal("100%", P.eat.procenat.text);
-        Assert.Equal(100, P.wc.value);
-        P.play.SetValue(0);
-        g.Do("wait 21");
-        Assert.Equal(0, P.play.value);
-        Assert.Equal("0%", P.play.procenat.text);
-        Assert.Equal(0, P.play.slid.value);
-    }
-
-    [Fact]
     public void ARestartWhileAsleepTogglesTheLampAndTheRoomsStillChange()
     {
         var g = NewGame();

@@ -38,7 +38,6 @@ namespace UnityEngine
                     Enter(t.Key, layer);
         }
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         // Playing the current state again does not restart it unless a normalized time is given.
         public void Play(string stateName, int layer, float normalizedTime)
         {
@@ -46,7 +45,7 @@ namespace UnityEngine
             if (GetState(layer) != stateName || !float.IsNegativeInfinity(normalizedTime)) Enter(stateName, layer);
         }
         public void CrossFade(string stateName, float transitionDuration) { CrossFade(stateName, transitionDuration, -1); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer); }
+        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         void Enter(string stateName, int layer)
         {
             states[layer] = stateName;

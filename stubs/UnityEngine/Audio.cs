@@ -48,7 +48,6 @@ namespace UnityEngine
             playing = clip.samples > 0 && pitch != 0f;
             endTime = Time.time + clip.length / Math.Abs(pitch);
         }
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip != null && isActiveAndEnabled) Started(clip);

@@ -10,16 +10,7 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
         public bool CompareTag(string t) { return go.CompareTag(t); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -44,7 +35,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
         public Coroutine StartCoroutine(string methodName) { return StartNamed(methodName, null, false); }
-        public Coroutine StartCoroutine(string methodName, object value) { return StartNamed(methodName, value, true); }
         Coroutine StartNamed(string methodName, object value, bool hasArg)
         {
             if (Runtime.Methods(GetType(), methodName).all.Length == 0)
@@ -56,8 +46,6 @@ namespace UnityEngine
             return r is IEnumerator e ? Runtime.StartCoroutine(this, e, methodName) : null;
         }
         public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, c => c.method == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, c => ReferenceEquals(c.routine, routine)); }
-        public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, c => ReferenceEquals(c, routine)); }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, 0f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }

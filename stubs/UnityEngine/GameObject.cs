@@ -12,7 +12,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -22,7 +21,6 @@ namespace UnityEngine
             Runtime.Added(transform);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_Active; } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy
@@ -60,24 +58,6 @@ namespace UnityEngine
             foreach (var c in components) if (c is T t) l.Add(t);
             return l.ToArray();
         }
-        public T GetComponentInChildren<T>()
-        {
-            var a = GetComponentsInChildren<T>(false);
-            return a.Length > 0 ? a[0] : default;
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            var l = new List<T>();
-            Collect(this, includeInactive, l);
-            return l.ToArray();
-        }
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> l)
-        {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            foreach (var c in go.components) if (c is T t) l.Add(t);
-            foreach (var ch in go.transform.children) Collect(ch.gameObject, includeInactive, l);
-        }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -108,7 +88,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) { Send(methodName, null, false, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { Send(methodName, value, true, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, null, false, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(methodName, value, true, options); }
         void Send(string methodName, object value, bool hasArg, SendMessageOptions options)
         {
             // Messages are not sent to inactive objects.

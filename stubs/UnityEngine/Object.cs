@@ -30,13 +30,10 @@ namespace UnityEngine
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, false, default, default); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, true, false, default, default); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, false, true, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, true, true, position, rotation); }
 
         // Removed at the end of the frame (after t seconds of game time).
         public static void Destroy(Object obj) { Runtime.QueueDestroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { Runtime.QueueDestroy(obj, t); }
 
         static Object Clone(Object original, Transform parent, bool withParent, bool posed, Vector3 pos, Quaternion rot)
         {
@@ -86,8 +83,8 @@ namespace UnityEngine
             return go;
         }
 
-        // Unity's serialization: engine types keep all their state; scripts their public and
-        // [SerializeField] fields of serializable types. References into the clone are remapped.
+        // Unity's serialization: engine types keep all their state; scripts their public fields of
+        // serializable types. References into the clone are remapped.
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
         {
             for (var t = src.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
@@ -96,7 +93,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
-                    if (!engine && (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || !Serializable(f.FieldType))) continue;
+                    if (!engine && (!f.IsPublic || !Serializable(f.FieldType))) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, engine, depth));
                 }
             }

@@ -63,9 +63,7 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float gravityScale { get; set; } = 1f;
         // mass 1
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
         public void AddForce(Vector2 force, ForceMode2D mode) { velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime; }
     }
 
@@ -79,9 +77,6 @@ namespace UnityEngine
     public sealed class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
     }
 
@@ -95,9 +90,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -128,7 +120,7 @@ namespace UnityEngine
                 }
                 if (miss || tmin > tmax || tmin < 0 || tmin > maxDistance || tmin >= best) continue;
                 best = tmin;
-                hit = new RaycastHit { collider = col, point = ray.GetPoint(tmin), distance = tmin };
+                hit = new RaycastHit { collider = col };
             }
             return hit.collider != null;
         }
@@ -210,7 +202,7 @@ namespace UnityEngine
         static void Move(Rigidbody2D b, float dt)
         {
             var t = b.transform;
-            var v = b.velocity + new Vector2(0, Gravity2D * b.gravityScale * dt);
+            var v = b.velocity + new Vector2(0, Gravity2D * dt);
             t.position += (Vector3)(v * dt);
             Collider2D own = null;
             foreach (var c in b.gameObject.components)
@@ -245,8 +237,8 @@ namespace UnityEngine
             b.velocity = v;
             foreach (var other in hits)
             {
-                Deliver(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = other, otherCollider = own, rigidbody = other.GetComponent<Rigidbody2D>() });
-                Deliver(other.gameObject, "OnCollisionEnter2D", new Collision2D { collider = own, otherCollider = other, rigidbody = b });
+                Deliver(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = other });
+                Deliver(other.gameObject, "OnCollisionEnter2D", new Collision2D { collider = own });
             }
         }
 

@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         // The file whose path under Resources, without extension, is the given path (any extension);
         // the asset is named after the file; no such file gives null.
         public static Object Load(string path, Type systemTypeInstance)

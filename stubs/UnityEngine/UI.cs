@@ -1,10 +1,7 @@
 // Stand-in of the Unity engine: UnityEngine.UI (Text, Image, Button, InputField, Slider, Toggle, layout groups).
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
-    {
-        public Color color { get; set; } = Color.white;
-    }
+    public class Graphic : MonoBehaviour { }
     public class MaskableGraphic : Graphic { }
     public class Text : MaskableGraphic
     {
@@ -26,10 +23,9 @@ namespace UnityEngine.UI
     }
     public class Slider : Selectable
     {
-        float min, max = 1f, val;
-        public float minValue { get { return min; } set { min = value; this.value = val; } }
+        float max = 1f, val;
         public float maxValue { get { return max; } set { max = value; this.value = val; } }
-        public float value { get { return val; } set { val = Mathf.Clamp(value, min, max); } }
+        public float value { get { return val; } set { val = Mathf.Clamp(value, 0, max); } }
     }
     public class Toggle : Selectable
     {
