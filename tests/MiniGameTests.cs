@@ -66,36 +66,53 @@ public class MiniGameTests
         Assert.Contains("text coinDisplay: " + (coins + 2), home);
     }
 
+    // Plays from StartGame: every 0.25 s (up to 400 s, 79 rounds of moles) clicks the risen moles hit(name, log)
+    // picks, bombs last. A clicked Mole scores, a clicked Carrot costs a life, a Bomb all; a Mole gone down
+    // unhit ("missed") costs one, a Carrot or Bomb ("free") none; the game ends with the last life.
+    static string PlayMoles(Game g, Func<string, string, bool> hit)
+    {
+        var main = g.Get<WhackAMoleMain>();
+        int Num(UnityEngine.UI.Text t) { return int.Parse(t.text); }
+        string log = "";
+        g.Do("press WhackAMoleMain StartGame");
+        for (int i = 0; i < 1600 && WhackAMoleMain.gameOn; i++)
+        {
+            var up = main.moles.Where(m => m.isActive && !m.isHit).ToArray();
+            int lives = Num(main.lifesDisplay);
+            g.Do("wait 0.25");
+            var down = up.Where(m => !m.isActive);
+            foreach (var m in down)
+                log += m.name == "Mole" ? " missed" : " free";
+            Assert.Equal(Math.Max(0, lives - down.Count(m => m.name == "Mole")), Num(main.lifesDisplay));
+            Assert.Equal(Num(main.lifesDisplay) > 0, WhackAMoleMain.gameOn);
+            foreach (var m in main.moles.Where(m => m.isActive && !m.isHit).OrderBy(m => m.name == "Bomb"))
+                if (WhackAMoleMain.gameOn && hit(m.name, log))
+                {
+                    int points = Num(main.pointsDisplay);
+                    lives = Num(main.lifesDisplay);
+                    g.Do(Click(m.gameObject));
+                    log += " " + m.name;
+                    Assert.Equal(points + (m.name == "Mole" ? 1 : 0), Num(main.pointsDisplay));
+                    Assert.Equal(m.name == "Bomb" ? 0 : lives - (m.name == "Carrot" ? 1 : 0), Num(main.lifesDisplay));
+                }
+        }
+        Assert.False(WhackAMoleMain.gameOn);
+        Assert.Contains("text gameOverScoreDisplay: " + main.pointsDisplay.text, g.Do("show"));
+        return log;
+    }
+
     [Fact]
-    public void WhackAMoleHitsScoreCarrotsAndMissesCostLivesABombEnds()
+    public void WhackAMoleHitsScoreACarrotCostsALifeABombEnds()
     {
         var g = Open("Mole");
         int coins = Coins;
-        var moles = g.Get<WhackAMoleMain>().moles;
-        g.Do("press WhackAMoleMain StartGame\nwait 1.1");
-        // Moles rise 1 s after the start; the ones not clicked are carrots, free to miss.
-        var up = moles.Where(m => m.isActive).ToArray();
-        Assert.NotEmpty(up);
-        foreach (var m in up)
-            m.name = "Carrot";
-        up[0].name = "Mole";
-        Assert.Contains("text pointsDisplay: 1", g.Do(Click(up[0].gameObject) + "\nshow"));
-        var down = moles.Where(m => !m.isActive).ToArray();
-        down[0].ActivateMole(0.1f, 5);
-        down[0].name = "Mole";
-        Assert.Contains("text lifesDisplay: 2", g.Do("wait 0.7\nshow"));
-        down[1].ActivateMole(2, 5);
-        down[1].name = "Carrot";
-        Assert.Contains("text lifesDisplay: 1", g.Do(Click(down[1].gameObject) + "\nshow"));
-        down[2].ActivateMole(2, 5);
-        down[2].name = "Bomb";
-        var over = g.Do(Click(down[2].gameObject) + "\nshow");
-        Assert.Contains("text lifesDisplay: 0", over);
-        Assert.Contains("text gameOverScoreDisplay: 1", over);
-        Assert.False(WhackAMoleMain.gameOn);
-        Assert.Equal(coins + 1, Coins);
-        Assert.Contains("text gameOverScoreDisplay: 2", g.Do("press WhackAMoleMain WatchVideo\nshow"));
-        Assert.Contains("text coinDisplay: " + (coins + 2), g.Do("press WhackAMoleMain GoHome\nwait 0.5\nshow"));
+        // Every Mole is clicked, the first Carrot, then a Bomb.
+        var log = PlayMoles(g, (n, s) => n == "Mole" || n == "Carrot" && !s.Contains("Carrot") || n == "Bomb" && s.Contains("Carrot") && s.Contains("Mole"));
+        Assert.EndsWith("Bomb", log);
+        int p = log.Split(' ').Count(w => w == "Mole");
+        Assert.Equal(coins + p, Coins);
+        Assert.Contains("text gameOverScoreDisplay: " + 2 * p, g.Do("press WhackAMoleMain WatchVideo\nshow"));
+        Assert.Contains("text coinDisplay: " + (coins + 2 * p), g.Do("press WhackAMoleMain GoHome\nwait 0.5\nshow"));
     }
 
     [Fact]
@@ -156,18 +173,8 @@ public class MiniGameTests
     [Fact]
     public void WhackAMoleAnUnhitCarrotIsFreeTheThirdLifeLostEnds()
     {
-        var g = Open("Mole");
-        var moles = g.Get<WhackAMoleMain>().moles;
-        g.Do("press WhackAMoleMain StartGame");
-        for (int i = 0; i < 4; i++)
-        {
-            moles[i].ActivateMole(0.1f, 5);
-            moles[i].name = i == 0 ? "Carrot" : "Mole";
-        }
-        var over = g.Do("wait 0.7\nshow");
-        Assert.Contains("text lifesDisplay: 0", over);
-        Assert.Contains("text gameOverScoreDisplay: 0", over);
-        Assert.False(WhackAMoleMain.gameOn);
+        // Moles are clicked until a Carrot or Bomb has gone down unhit, then all are let go.
+        Assert.Contains("free", PlayMoles(Open("Mole"), (n, s) => n == "Mole" && !s.Contains("free")));
     }
 
     [Fact]
