@@ -524,6 +524,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
 		{
 		Managers.Player.anim.Play("Settings");	
 		}
+		Buyed = 0;
 	 }
 
     }

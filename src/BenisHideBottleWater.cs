@@ -67,10 +67,9 @@ public class Stroksi : MonoBehaviour {
 
     void INcDec()
     {
-        // The decrement runs before the reset, so when both restart in the same frame the level
-        // ends at 100.
+        // The level falls one step at a time and is reset to 100 once it has run out.
         DecWCValue();
-        IncStrokaValue();
+        if (StrokaLevel <= 0) IncStrokaValue();
     }
 
     void StrokaLevelFunc()

@@ -45,6 +45,7 @@ public class DragFood : MonoBehaviour
         thisObject = GameObject.Find(FoodName);
 
         _canEat = false;
+        if (_retrunToStart != null) StopCoroutine(_retrunToStart);
         
         if (!Managers.Level.levelUpCanvas.activeInHierarchy && !Managers.Room.QuitPanel.activeInHierarchy)
         {
@@ -177,7 +178,7 @@ public class DragFood : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             _anim.Play("Eat Lag");
         }
-        else if (Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("EatSecond") == false && GetComponent<MeshRenderer>().enabled == true)
+        else if (Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("Eat Second") == false && GetComponent<MeshRenderer>().enabled == true)
         {
                 _anim.Play("NoLag");
         }

@@ -85,10 +85,13 @@ public class DragObject : MonoBehaviour
 
     public void PlayAnim_1()
     {
+        _audioSrc.clip = Anim_1;
+        _audioSrc.volume = 1f;
         _audioSrc.Play();
     }
     public void PlayAnim_2()
     {
+        _audioSrc.clip = Anim_2;
         _audioSrc.volume = 0.5f;
         _audioSrc.Play();
     }

@@ -91,13 +91,13 @@ public class EatFood : MonoBehaviour
                     if (Managers.Player.eat.value < 95)
                     {
                         _food = Managers.Database.allFoodList;
-                        // "Eat Second" plays for every list entry, matched or not. Restors is
-                        // added only for the matching ID.
+                        // Restors is added once, for the matching ID while the food is still
+                        // shown; "Eat Second" plays for it unless it is a drink.
                         for (int i = 0; i < _food.Count; i++)
                         {
 
 
-                            if (_food[i].ID == _eatFoodID)
+                            if (_food[i].ID == _eatFoodID && other.gameObject.GetComponent<MeshRenderer>().enabled)
                             {
                                 Managers.Player.eat.IncEatValue(_food[i].Restors);
                                 other.gameObject.GetComponent<MeshRenderer>().enabled = false;
@@ -111,7 +111,6 @@ public class EatFood : MonoBehaviour
                                     _anim.Play("Eat Second");
                                 }
                             }
-                            _anim.Play("Eat Second");
 
                         }
                     }
@@ -217,7 +216,7 @@ public class EatFood : MonoBehaviour
         }
         public void OnMouseUp()
     {
-        if (!Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("EatSecond"))
+        if (!Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("Eat Second"))
         {
             _anim.Play("Eat Lag");
         }

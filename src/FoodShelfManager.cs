@@ -162,8 +162,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
       ShelfRestor2.SetActive(false);
       ShelfRestor3.SetActive(false);
 
-      // Both branches reserve one more slot on shelf 2, so the fill loop below stops one slot
-      // earlier there.
+      // Both branches count one more slot on shelf 2, which the hiding loop below allows for.
       _shelf2Cnt++;
       foodShelf2[1].GetComponent<MeshRenderer>().enabled = false;
       foodShelf2[2].GetComponent<MeshRenderer>().enabled = false;
@@ -199,12 +198,12 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
       foodShelf1[_shelf1Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
 
     }
-    while (_shelf2Cnt < foodShelf2.Length - 1)
+    while (_shelf2Cnt <= foodShelf2.Length)
     {
       _shelf2Cnt++;
-      foodShelf2[_shelf2Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
+      foodShelf2[_shelf2Cnt - 2].GetComponent<MeshRenderer>().enabled = false;
     }
-    while (_shelf3Cnt < foodShelf3.Length - 1)
+    while (_shelf3Cnt < foodShelf3.Length)
     {
       _shelf3Cnt++;
       foodShelf3[_shelf3Cnt - 1].GetComponent<MeshRenderer>().enabled = false;

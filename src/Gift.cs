@@ -31,7 +31,7 @@ public class Gift : MonoBehaviour
             StartCoroutine("Sneg");
             Gift1.SetActive(true);
             Managers.Player.anim.Play("Settings");
-            Managers.Player.KarakterZvuk.SetFloat("Zvuk", -80f);
+            Managers.Player.KarakterZvuk.SetFloat("BobVolume", -80f);
             giftsound.clip = ZVUK;
             giftsound.volume = 1f;
             giftsound.Play();
@@ -39,11 +39,10 @@ public class Gift : MonoBehaviour
             // enable it again.
             giftcol.enabled = false;
 
-        }
-        // These two lines run even when the guard above fails, so the character is parked at the
-        // pause position on every tap.
+        // The character is parked at the pause position while the popup is open.
         Managers.Room.Character.transform.position = Managers.Room.PausePosition;
         Managers.Room.OpenPause = true;
+        }
     }
     
 

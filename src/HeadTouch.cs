@@ -36,6 +36,7 @@ public class HeadTouch : MonoBehaviour
     public void OnMouseDown()
     {
         SceneManager.Instance.ClickButtonStop();
+        vreme = 0;
         // Tap counting only happens when the character is awake outside the bedroom and no
         // level-up, quit or settings panel, toilet state or fall is in progress.
         if (!Managers.Room.BedRoom.activeInHierarchy && Managers.Player.isAwake && !Managers.Level.levelUpCanvas.activeInHierarchy &&!Managers.Player.wc.numberTwo && !Managers.Room.QuitPanel.activeInHierarchy && !Managers.Arrangement.SettingsPanel.activeInHierarchy && !Managers.Room.pada)
@@ -80,7 +81,7 @@ public class HeadTouch : MonoBehaviour
 
     private void OnMouseUp()
     {
-        // Releasing the mouse restarts the timer that decides when the tap count resets.
+        // Pressing and releasing the mouse restart the timer that decides when the tap count resets.
         vreme = 0;
     }
 

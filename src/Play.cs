@@ -13,6 +13,7 @@ public class Play : MonoBehaviour
     public void OnMouseDown()
     {
         SceneManager.Instance.ClickButtonStop();
+        provera = false;
     }
 
     /// <summary>
@@ -21,9 +22,6 @@ public class Play : MonoBehaviour
     public void OnMouseDrag()
     {
         StartCoroutine("MazenjeAdd");
-       // Reset each frame so a long drag keeps restarting poziv until the idle cuddle state is
-       // reached.
-       provera = false;
         vreme += Time.deltaTime;
        if(!Managers.Room.BedRoom.activeInHierarchy && !Managers.Room.Kitchen.activeInHierarchy && Managers.Player.isAwake && !Managers.Level.levelUpCanvas.activeInHierarchy
             && !Managers.Player.wc.numberTwo && !Managers.Room.QuitPanel.activeInHierarchy && !Managers.Arrangement.SettingsPanel.activeInHierarchy && !Managers.Room.pada)

@@ -1275,17 +1275,17 @@ public class RoomManager : MonoBehaviour,IGameManager
                 Open.SetActive(false);
                 if (Managers.Player.isAwake && !Managers.Arrangement.isActiveArrangment)
                 {
-                    // When all needs are zero, "Empty Iddle" is queued and then immediately
-                    // replaced by "1_Idle" below, in the same frame.
+                    // When all needs are zero, "Empty Iddle" plays instead of "1_Idle".
                     if (Managers.Player.play.value == 0 && Managers.Player.eat.value == 0 && Managers.Player.wc.value == 0 && Managers.Player.sleep.value == 0)
                     {
                         Managers.Player.anim.Play("Empty Iddle");
+                        Character.SetActive(true);
                     }
                     else
                     {
                         Character.SetActive(true);
-                    }
                     Managers.Player.anim.Play("1_Idle");
+                    }
                 }
                 else
                 {
@@ -1542,10 +1542,9 @@ public class RoomManager : MonoBehaviour,IGameManager
             rateMenu.SetActive(false);
 
         }
-        else if (Supermarket.activeInHierarchy && Input.GetKey(KeyCode.Escape))
+        else if (Supermarket.activeInHierarchy && Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape in the supermarket returns to the kitchen after 0.2 s. Holding the key starts
-            // one coroutine per frame.
+            // Escape in the supermarket returns to the kitchen after 0.2 s, once a press.
             StartCoroutine(WaithSupermarket(0.2f));
         }
         else if (Ui.OpenPanel && Input.GetKey(KeyCode.Escape))
@@ -1588,9 +1587,8 @@ public class RoomManager : MonoBehaviour,IGameManager
         StartCoroutine(WaithFalse(2f));
     }
     /// <summary>
-    /// Closes the pause menu and restores the room that is currently active. Branch order matters:
-    /// WC and bedroom are checked before numberTwo, so the toilet pose only applies when no earlier
-    /// room branch matched.
+    /// Closes the pause menu and restores the room that is currently active. A pet on the toilet
+    /// (numberTwo) keeps the toilet pose in the WC.
     /// </summary>
     public void NoQuit()
     {
@@ -1632,7 +1630,7 @@ public class RoomManager : MonoBehaviour,IGameManager
             WarderobeIcon.SetActive(false);
             Open.SetActive(false);
         }
-        else if (WC.activeInHierarchy && Managers.Player.isAwake)
+        else if (WC.activeInHierarchy && Managers.Player.isAwake && !Managers.Player.wc.numberTwo)
         {
             Play.SetActive(false);
             Character.transform.position = CharacterWCPostion;

@@ -85,9 +85,11 @@ public class ShowerController : MonoBehaviour
         {
             float Rac = Mathf.Abs(Managers.Player.wc.value - WcBroj);
             Debug.Log(Rac + "BRojRacunaj");
-            // A pending Brojac from the last release would turn the pet colliders back on
-            // mid-shower, so it is cancelled first.
+            // A pending Brojac or verdict from the last release would turn the pet colliders back
+            // on mid-shower, and a glide home would pull the head away, so they are cancelled first.
             StopCoroutine("Brojac");
+            StopCoroutine("ProveriJosJednom");
+            if (_retrunToStart != null) StopCoroutine(_retrunToStart);
             _showerSound.Play();
             emit.enableEmission = true;
             Bubble.enableEmission = true;
@@ -348,7 +350,7 @@ public class ShowerController : MonoBehaviour
     /// <summary>
     /// Waits four seconds after release, then re-enables the pet colliders for each hidden sphere
     /// while the pet is awake, not using the toilet animation and no level-up is open; any visible
-    /// sphere switches them off again, so the last sphere checked decides.
+    /// sphere switches them off again and ends the check.
     /// </summary>
     public IEnumerator Brojac()
     {
@@ -372,6 +374,7 @@ public class ShowerController : MonoBehaviour
                 Managers.Room.headCollider.SetActive(false);
                 Managers.Room.footCollider.SetActive(false);
                 Managers.Room.handColliderRight.SetActive(false);
+                break;
             }
             else if (Managers.Player.isAwake)
             {

@@ -58,6 +58,7 @@ public class Soap : MonoBehaviour
         // so the pet stays in its bathing pose while soaped.
         Managers.Player.anim.Play("Bathingiddle");
         StopCoroutine("Brojac123");
+        if (_retrunToStart != null) StopCoroutine(_retrunToStart);
         respown = GameObject.FindGameObjectsWithTag("sope-sphere");
         foreach (GameObject obj in respown)
         {

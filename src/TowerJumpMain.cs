@@ -309,6 +309,7 @@ public class TowerJumpMain : MonoBehaviour {
         }
         else//muisc off
         {
+			asrc.mute=false;
 			asrc.Play();
 			musicImage.sprite=musicOnSprite;
 			paligasi.SetActive(true);

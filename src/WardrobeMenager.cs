@@ -86,7 +86,10 @@ public class WardrobeMenager : MonoBehaviour, IGameManager
 				}
 			}
 			if (Managers.Arrangement.Buyed == 1)
+			{
 				Managers.Player.anim.Play("Wardrobe Iddle");
+				Managers.Arrangement.Buyed = 0;
+			}
 		}
 		WardrobeCanvas.SetActive(isActive);
 		ExitWardrobeMode.SetActive(isActive);

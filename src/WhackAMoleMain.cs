@@ -327,6 +327,7 @@ public class WhackAMoleMain : MonoBehaviour {
         }
         else//muisc off
         {
+			asrc.mute = false;
 			asrc.Play();
 			musicImage.sprite=musicOnSprite;
 			PlayerPrefs.SetInt("MoleMiniSound",0);

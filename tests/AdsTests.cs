@@ -32,13 +32,21 @@ public class AdsTests : IDisposable
         var g = NewGame();
         Assert.True(On(g, "Gift"));
         var snow = g.Find("snow").GetComponent<ParticleSystem>();
+        var mixer = Managers.Player.KarakterZvuk.Values;
         g.Do("tap Gift\nwait 1");
         Assert.True(On(g, "Giftpanel"));
         Assert.True(snow.enableEmission);
+        Assert.Equal(-80f, mixer["BobVolume"]);
         g.Do("wait 2.1");
         Assert.False(snow.enableEmission);
         g.Do("press Gift NoPress");
         Assert.False(On(g, "Giftpanel"));
+        Assert.Equal(new[] { "BobVolume" }, mixer.Keys);
+        Assert.Equal(0f, mixer["BobVolume"]);
+        // Under the mini-game list the gift does not open, so closing the list leaves no pause behind.
+        g.Do("tap MiniGames\ntap Gift\npress MiniGames Close\ntap MiniGames");
+        Assert.True(On(g, "MiniGamePanel"));
+        g.Do("press MiniGames Close");
 
         // In the supermarket the gift panel shows once the coins do not reach a price; its video
         // gives the coins there.

@@ -98,6 +98,10 @@ public class BathTests
         Assert.True(On(g, "playCollider") && On(g, "footCollider"));
         g.Do("wait 3");
         Assert.False(On(g, "kapljice"));
+        // Taken up again before the verdict of the last release, the shower goes on.
+        var head = Camera.main.WorldToScreenPoint(g.Find("ShowerHead").transform.position);
+        g.Do(Rinse + "\nwait 0.5\n" + FormattableString.Invariant($"hold {head.x} {head.y} 1.5"));
+        Assert.Equal("Bathing Iddle", Pose(g));
     }
 
     [Fact]

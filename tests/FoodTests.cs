@@ -84,6 +84,13 @@ public class FoodTests : IDisposable
         Assert.Contains("Rooms: Kitchen", text);
         Assert.Empty(g.Get<FoodShelfManager>().foodInCart);
         Assert.Contains("text foodCount1: 2", text);
+        // Escape held for several frames returns to the kitchen once.
+        g.Do("tap ClickOnFridge");
+        Input.SetKey(KeyCode.Escape, true);
+        text = g.Do("wait 0.1");
+        Input.SetKey(KeyCode.Escape, false);
+        text += g.Do("wait 0.5");
+        Assert.Single(text.Split('\n'), l => l == "ad shown: video");
     }
 
     [Fact]
@@ -114,7 +121,7 @@ public class FoodTests : IDisposable
         Buy(100, "tap foodShelf1_1\ntap foodShelf1_1\ntap foodShelf3_1");
         Pet.eat.SetValue(50);
         var text = Feed("food-desserts-1-Cake");
-        Assert.True(Pet.eat.value >= 70);
+        Assert.Equal(65, Pet.eat.value);
         Assert.Contains("text foodCount1: 1", text);
         Assert.Equal(g.Find("foodContainer1").transform.position, g.Find("food-desserts-1-Cake").transform.position);
         Pet.eat.SetValue(50);
@@ -171,6 +178,11 @@ public class FoodTests : IDisposable
         Assert.Equal(new[] { false, true, false }, new[] { Shown("foodShelf3_1"), Shown("foodShelf3_2"), Shown("foodShelf3_3") });
         Assert.Equal("food-potions-4-Sleep-Potion", Texture("foodShelf3_2"));
         Assert.Equal(new[] { true, true, false }, new[] { Shown("foodShelf1_1"), Shown("foodShelf1_2"), Shown("foodShelf1_3") });
+        // Drinks with two foods on shelves 2 and 3, after the desserts: the third slots are hidden.
+        Managers.Database.GetFoodList("drinks").RemoveAll(f => f.ID == "food-drinks-8-Cocoa" || f.ID == "food-drinks-7-Strawberry-Juice");
+        g.Do("press FoodShelfManager NextShelf\npress FoodShelfManager NextShelf");
+        Assert.Equal(new[] { true, true, false }, new[] { Shown("foodShelf2_1"), Shown("foodShelf2_2"), Shown("foodShelf2_3") });
+        Assert.Equal(new[] { true, true, false }, new[] { Shown("foodShelf3_1"), Shown("foodShelf3_2"), Shown("foodShelf3_3") });
     }
 
     // In each category but the potions, shelves 2 and 3 are full and every slot shown sells its

@@ -46,6 +46,10 @@ public class ItemsTests
         Assert.False(Active(g, "buyButton"));
         g.Do("press ArrangementManager ArrangementMode false");
         Assert.False(Active(g, "livingRoomArrangementCanvas"));
+        Assert.Equal("Settings", Managers.Player.anim.GetState());
+        // The purchase's reaction plays on that exit only.
+        g.Do("press ArrangementManager EnterArangment\nwait 0.3\npress ArrangementManager ArrangementMode false");
+        Assert.Equal("1_Idle", Managers.Player.anim.GetState());
         g = g.Restart();
         Assert.Equal("living-room-tv-2-Flat-Tv", Tex(g, "living-room-tv"));
         g.Do("press ArrangementManager EnterArangment\nwait 0.3\ntap living-room-tv");
@@ -70,6 +74,10 @@ public class ItemsTests
         g.Do("press WardrobeMenager WardrobeMode false");
         Assert.False(Active(g, "WarderobeCanvas"));
         Assert.False(Active(g, "arrangementPanel"));
+        Assert.Equal("Wardrobe Iddle", Managers.Player.anim.GetState());
+        Managers.Player.anim.Play("1_Idle");
+        g.Do("press WardrobeMenager JebiSe\nwait 0.3\npress WardrobeMenager WardrobeMode false");
+        Assert.Equal("1_Idle", Managers.Player.anim.GetState());
         g = g.Restart();
         Assert.Equal("wardrobe-hats-2-Cap", Tex(g, "wardrobe-hats"));
     }

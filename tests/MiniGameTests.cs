@@ -164,10 +164,18 @@ public class MiniGameTests
         g = Open("towerjump", prefs);
         Assert.DoesNotContain("paligasi", g.Do("show"));
         Assert.True(g.Get<TowerJumpMain>().asrc.mute);
+        // Music turned on again is heard.
+        g.Do("press TowerJumpMain MusicOnOff");
+        Assert.False(g.Get<TowerJumpMain>().asrc.mute);
         // Back in the house, the third start asks for a rating first.
         g.Do("key escape\nwait 0.5\npress RoomManager RateLater");
         Open(g, "Mole");
         Assert.Contains("paligasi", g.Do("show"));
+        g.Do("press WhackAMoleMain MusicOnOff\npress WhackAMoleMain GoHome\nwait 0.5");
+        Open(g, "Mole");
+        Assert.True(g.Get<WhackAMoleMain>().asrc.mute);
+        g.Do("press WhackAMoleMain MusicOnOff");
+        Assert.False(g.Get<WhackAMoleMain>().asrc.mute);
     }
 
     [Fact]

@@ -315,5 +315,11 @@ public class RoomsTests : IDisposable
         Assert.True(On("slikaplus"));
         g.Do("tap ClickOnFridge\ntap foodShelf1_1\npress RoomManager goToKitchen\nwait 0.05");
         Assert.False(On("slikaplus"));
+        // A saved level goes on falling from where it was.
+        g.Do("quit");
+        PlayerPrefs.SetInt("StrokaLevel1", 50);
+        PlayerPrefs.Save();
+        g = new Game(prefs);
+        Assert.Equal(49, PlayerPrefs.GetInt("StrokaLevel1"));
     }
 }

@@ -46,6 +46,7 @@ namespace UnityEngine
             return r is IEnumerator e ? Runtime.StartCoroutine(this, e, methodName) : null;
         }
         public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, c => c.method == methodName); }
+        public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, c => ReferenceEquals(c, routine)); }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, 0f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
