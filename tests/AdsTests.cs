@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Issue 7: ads and their rewards (adsUnity over the ad network stand-in), the gift.
+// Ads and their rewards (adsUnity over the ad network stand-in), the gift.
 public class AdsTests : IDisposable
 {
     public void Dispose()

@@ -5,7 +5,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: bathing in the WC (ShowerController, Soap, UnistyTrigger, DragObject, RoomManager's shower).
+// Bathing in the WC (ShowerController, Soap, UnistyTrigger, DragObject, RoomManager's shower).
 public class BathTests
 {
     // Screen points: the soap runs along the row of spheres on the chest (world y -0.5) to x 2.5,

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Issue 4: supermarket, kitchen inventory and feeding, through the house scene.
+// Supermarket, kitchen inventory and feeding, through the house scene.
 public class FoodTests : IDisposable
 {
     readonly string prefs = Path.GetTempFileName();

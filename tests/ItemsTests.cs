@@ -4,7 +4,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: arrangement and wardrobe items (Item, Level, InstantiateItems, Items.json).
+// Arrangement and wardrobe items (Item, Level, InstantiateItems, Items.json).
 public class ItemsTests
 {
     static Game Start(int coins = 50)

@@ -5,7 +5,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the mini-game scenes (tower jump 5, whack-a-mole 6, number shooter 3), opened from the
+// The mini-game scenes (tower jump 5, whack-a-mole 6, number shooter 3), opened from the
 // house's mini-game list; coins won go to the saved balance.
 public class MiniGameTests
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 3: the Managers hub, the pet's needs (PlayerManager, PlayNeed, EatNeed, WcNeed, SleepNeed) and the level.
+// The Managers hub, the pet's needs (PlayerManager, PlayNeed, EatNeed, WcNeed, SleepNeed) and the level.
 // The house scene falls play every 20 s, eat 15 s, wc 25 s, sleep 30 s (host/Scenes/HouseNeeds.cs).
 public class NeedsTests
 {

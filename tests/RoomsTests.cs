@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 2: the house as the host builds it.
+// The house as the host builds it.
 public class RoomsTests : IDisposable
 {
     readonly string prefs = Path.Combine(Path.GetTempPath(), "rooms-" + Guid.NewGuid() + ".prefs");

@@ -4,7 +4,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the pet repeats what the microphone hears (SceneManager, Microphone stand-in).
+// The pet repeats what the microphone hears (SceneManager, Microphone stand-in).
 public class TalkTests
 {
     const int Rate = 44100;

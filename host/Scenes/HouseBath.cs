@@ -5,7 +5,7 @@ namespace Host
     public static partial class Scenes
     {
         /// <summary>
-        /// Bathing in the WC (issue 9): the shower room with the shower head, its droplet prefab and
+        /// Bathing in the WC: the shower room with the shower head, its droplet prefab and
         /// the soap bar, the soap spheres on the pet and the curtain. The head may only move in x
         /// 2.3..3.5, y 2..2.1 and its droplets fall straight down, so the pet stands in the shower
         /// with the spheres in a row on its chest under the head; a droplet is a spray 1.6 wide that

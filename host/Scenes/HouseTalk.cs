@@ -4,7 +4,7 @@ namespace Host
 {
     public static partial class Scenes
     {
-        // The recorder that lets the pet repeat the player, and the gift with its popup (issues 6, 7).
+        // The recorder that lets the pet repeat the player, and the gift with its popup.
         static partial void HouseTalk(SceneKit k)
         {
             // The pet's voice for the repeats: a second AudioSource on the character, beside the one
