@@ -226,7 +226,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
 	  Speeduppanel.SetActive(false);
 	  Speedup.SetActive(false);
 	  // The "Sleep" placement name identifies this reward; the ad is expected to lead to Collect.
-	  adsUnity.ShowRewardVide0("Sleep");
+	  adsUnity.ShowRewardVideo("Sleep");
   }
 
    IEnumerator izbaciPanel()
@@ -235,7 +235,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
 		 ThanksForWatching.SetActive(true);
 		 Global.clip = Panel;
 		Global.Play();
-		Global.volume = (float)0.5;
+		Global.volume = 0.5f;
         
     }
 
@@ -246,7 +246,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
 	  Speedup.SetActive(false);
 	  Global.clip = Panel;
 		Global.Play();
-		Global.volume = (float)0.5;
+		Global.volume = 0.5f;
 		enterArrangementButton.SetActive(false);
 		prekidac.SetActive(false);
   }
@@ -266,14 +266,14 @@ public class ArrangementManager : MonoBehaviour, IGameManager
       Managers.Player.sleep.SetPercentageText();
       Global.clip = ImaPare;
       Global.Play();
-      Global.volume = (float)0.5;
+      Global.volume = 0.5f;
       StartCoroutine("Kupiozapare");
     }
     else
     {
       Global.clip = NemaPare;
       Global.Play();
-      Global.volume = (float)0.5;
+      Global.volume = 0.5f;
       nomoneyy.SetActive(true);
     }
   }
@@ -333,7 +333,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
       selectButton.SetActive(true);
       Global.clip = ImaPare;
       Global.Play();
-      Global.volume = (float)0.5;
+      Global.volume = 0.5f;
       SelectItem();
       // Buyed is read when arrangement mode closes, to choose which animation to play.
       Buyed = 1;
@@ -343,7 +343,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
 		Buyed = 0;
     Global.clip = NemaPare;
     Global.Play();
-    Global.volume = (float)0.5;
+    Global.volume = 0.5f;
   }
   }
 
@@ -351,7 +351,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
   {
     Global.clip = Select;
     Global.Play();
-    Global.volume = (float)0.5;
+    Global.volume = 0.5f;
     _lastInstanciateItemsUsed.SelectItem();
   }
 
@@ -360,7 +360,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
   {
     Global.clip = Next;
     Global.Play();
-    Global.volume = (float)0.5;
+    Global.volume = 0.5f;
   }
 
 

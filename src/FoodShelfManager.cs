@@ -281,7 +281,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
   {
     _Global.clip = Click;
     _Global.Play();
-    _Global.volume = (float)0.5;
+    _Global.volume = 0.5f;
     _shelf1Cnt = 0;
     _shelf2Cnt = 0;
     _shelf3Cnt = 0;
@@ -303,7 +303,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager
   {
 	_Global.clip = Click;
     _Global.Play();
-    _Global.volume = (float)0.5;
+    _Global.volume = 0.5f;
     _shelf1Cnt = 0;
     _shelf2Cnt = 0;
     _shelf3Cnt = 0;

@@ -85,7 +85,7 @@ public class InventoryManager : MonoBehaviour, IGameManager
             {
                 ClearSlot(i);
                 Transform slot = foodContainers[i].container.transform;
-                _slotFood[i] = Instantiate(foodPrefab, slot.position, slot.rotation) as GameObject;
+                _slotFood[i] = Instantiate(foodPrefab, slot.position, slot.rotation);
                 _slotFood[i].name = id;
                 _slotFood[i].transform.SetParent(slot);
                 Material mat = new Material(Shader.Find("Standard"));

@@ -68,7 +68,7 @@ namespace Stores
                 _newFoodMaterial.mainTexture = gameObject.GetComponent<Renderer>().material.mainTexture;
 
                 _foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
-                _foodCopy = Instantiate(_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+                _foodCopy = Instantiate(_foodPrefab, _instantiatePosition, _instantiateRotation);
 
 
                 GlobalSource.clip = MoneyIma;
