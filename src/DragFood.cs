@@ -87,7 +87,6 @@ public class DragFood : MonoBehaviour
             {
                 Vector3 _cursorPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
                 Vector3 _cursorPosition = Camera.main.ScreenToWorldPoint(_cursorPoint) + _offset;
-                float _curcorPosY = _cursorPosition.y;
                 _canEat = false;
                 // While dragging, the depth creeps forward at 1 unit per second until it passes
                 // 1.5, pulling the food toward the camera.
@@ -98,11 +97,9 @@ public class DragFood : MonoBehaviour
 
 			 // Moves are applied only while the target y is above 0.7, so the food cannot be
 			 // dragged below that height.
-			 if(_curcorPosY > 0.7f)
+			 if(_cursorPosition.y > 0.7f)
 			{
-                Vector3 _cursorPointr11 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
-                Vector3 _cursorPosition1 = Camera.main.ScreenToWorldPoint(_cursorPointr11) + _offset;
-                transform.position = _cursorPosition1;
+                transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z)) + _offset;
 
 
             }

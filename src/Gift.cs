@@ -75,7 +75,7 @@ public class Gift : MonoBehaviour
     /// </summary>
     public void ShowVideo1()
     {
-        adsUnity.ShowRewardVide0("Gift");
+        adsUnity.ShowRewardVideo("Gift");
         Gift1.SetActive(false);
         giftcol.enabled = true;
         Managers.Room.Character.SetActive(true);

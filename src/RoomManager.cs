@@ -434,16 +434,14 @@ public class RoomManager : MonoBehaviour,IGameManager
     }
 
    /// <summary>
-   /// This overwrites the parameter and the after field with constants, so the first branch never
-   /// runs. Emission is always switched on, whatever is passed in.
+   /// This overwrites the parameter with constants, so the first branch never runs. Emission is
+   /// always switched on, whatever is passed in.
    /// </summary>
    public void Partikal(bool after)
     {
 
-    bool true2 = false;
-
-        after = true2;
-        if (true2)
+        after = false;
+        if (after)
         { 
         After.enableEmission = false;
         }
@@ -451,10 +449,8 @@ public class RoomManager : MonoBehaviour,IGameManager
 
         else
         {
-            bool false2 =true;
-
-            after= false2;
-            if (false2)
+            after = true;
+            if (after)
             {
 
                 After.enableEmission = true;

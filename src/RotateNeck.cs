@@ -24,7 +24,6 @@ public class RotateNeck : MonoBehaviour
                     // at 92.
                     LookingMouse = Camera.main.ScreenPointToRay(Input.mousePosition).GetPoint(80);
 
-                    Vector3 LooinggggWithOffset = new Vector3(LookingMouse.x * 15, LookingMouse.y / 12, 32);
                     lookingObj.LookAt(new Vector3(LookingMouse.x, LookingMouse.y, 92));
                 }
                 catch (Exception)

@@ -172,7 +172,7 @@ public class Settingspan : MonoBehaviour
         }
         else
         { 
-            adsUnity.ShowRewardVide0("Giftsettings");
+            adsUnity.ShowRewardVideo("Giftsettings");
             Managers.Room.Character.SetActive(true);
             Managers.Room.OpenPause = false;
             Managers.Room.goToLivingRoom();

@@ -325,7 +325,7 @@ public class TowerJumpMain : MonoBehaviour {
 	public void WatchVideo()
 	{	
 		
-		adsUnity.ShowRewardVide0("DoubleCoinsTowerJump");
+		adsUnity.ShowRewardVideo("DoubleCoinsTowerJump");
 	}
 	
 	public void RewardPlayer()

@@ -13,16 +13,16 @@ public class UnistyTrigger : MonoBehaviour {
     public Animator Soap1;
     public GameObject Soap11;
 
-    int TEmp;
+    int sphereCount;
     private void OnMouseDown()
     {
         GameObject[] Sapunica = GameObject.FindGameObjectsWithTag("sope-sphere");
         foreach (GameObject obj in Sapunica)
         {
-            // TEmp grows with every sphere on each press and only resets in Proveri, so the count
+            // The count grows with every sphere on each press and only resets in Proveri, so it
             // spans all presses since the last release.
-            TEmp++;
-            Debug.Log(TEmp + " BROJIIIII");
+            sphereCount++;
+            Debug.Log(sphereCount + " BROJIIIII");
         }
     }
     GameObject[] Sapunica1;
@@ -78,17 +78,17 @@ public class UnistyTrigger : MonoBehaviour {
         Managers.Room.handColliderRight.SetActive(true);
         // More than five spheres counted marks a strong shake in Udarac; either way the count
         // starts again from zero.
-        if (TEmp > 5)
+        if (sphereCount > 5)
         {
 
             Udarac = true;
-            TEmp = 0;
+            sphereCount = 0;
 
         }
         else
         {
 
-            TEmp = 0;
+            sphereCount = 0;
             Udarac = false;
         }
     }

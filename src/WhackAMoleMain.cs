@@ -342,7 +342,7 @@ public class WhackAMoleMain : MonoBehaviour {
 	}
 	public void WatchVideo()
 	{	
-		adsUnity.ShowRewardVide0("DoubleCoinsWhackMole");
+		adsUnity.ShowRewardVideo("DoubleCoinsWhackMole");
 	}
 	
 	public void RewardPlayer()

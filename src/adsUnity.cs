@@ -26,7 +26,7 @@ public class adsUnity
         Advertisement.Show("video");
     }
 
-    public static void ShowRewardVide0(string placement)
+    public static void ShowRewardVideo(string placement)
     {
         _placement = placement;
         ShowOptions options = new ShowOptions();

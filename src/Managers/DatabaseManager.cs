@@ -261,7 +261,7 @@ using System;
 
             for (int i = 0; i < levels.Count; i++)
             {
-                Level newLevel = new Level((int)levels[i]["id"], ( (int)levels[i]["xp"]), (int)levels[i]["coins"]);
+                Level newLevel = new Level((int)levels[i]["id"], (int)levels[i]["xp"], (int)levels[i]["coins"]);
                 //Unlock items
                 for(int j = 0; j < allItemsList.Count; j++)
                 {
@@ -345,13 +345,13 @@ using System;
         public List<string> GetStringValue(string JLevel0, string JLevel1)
         {
             JsonData msgLoad = _data[JLevel0][JLevel1];
-            List<string> CresultList = new List<string>();
+            List<string> resultList = new List<string>();
 
             for (int i = 0; i < msgLoad.Count; i++)
             {
-                CresultList.Add(msgLoad[i]["message"].ToString());
+                resultList.Add(msgLoad[i]["message"].ToString());
             }
 
-            return CresultList;
+            return resultList;
         }
     }
